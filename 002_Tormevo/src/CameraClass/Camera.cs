@@ -50,7 +50,7 @@ namespace CameraClass
             ShakeActive = false;
         }
 
-        public void StartShake(GameTime gtime, int timeout, int shakeextent)
+        public void StartShake(GameTime gtime, int timeout, int shakeextent = 0)
         {
             ShakeActive = true;
             // timeout is in milliseconds: starting at 10,000 ms with 500 gives an end time of

@@ -15,6 +15,12 @@ namespace CraftNamespace
 {
     public class CraftClass
     {
+        public enum UnitType
+        {
+            // The player's own unit, the helicopter.
+            BATTLESHIP = 5,
+        }
+
         #region vars
         private BasicEffect effect;
 

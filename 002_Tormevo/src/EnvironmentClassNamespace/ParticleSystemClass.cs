@@ -7,9 +7,7 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
 
-using EntityNamespace;
 using TextureManagerClass;
 
 namespace EnvironmentClassNamespace
@@ -33,7 +31,7 @@ namespace EnvironmentClassNamespace
         {
             this.graphics = graphics;
             this.TexMan = TexMan;
-            myVertexDecl = new VertexDeclaration(graphics.GraphicsDevice, VertexPositionColor.VertexElements);
+            myVertexDecl = new VertexDeclaration(VertexPositionColor.VertexElements);
             ParticleEffects = new List<ParticleEffect>();
         }
         /// <summary>
@@ -312,7 +310,7 @@ namespace EnvironmentClassNamespace
                         float Z = 1f * ((float)RandomGen.NextDouble() - .5f);
                         // Red and green fall between 206 and 255 and blue between 0 and 49, which
                         // gives yellow-orange sparks.
-                        Color newcolor = new Color((byte)(255 - (RandomGen.Next(0, 50))), (byte)(255 - (RandomGen.Next(0, 50))), (byte)(RandomGen.Next(0, 50)), 255);
+                        Color newcolor = new Color((byte)(255 - (RandomGen.Next(0, 50))), (byte)(255 - (RandomGen.Next(0, 50))), (byte)(RandomGen.Next(0, 50)), (byte)255);
                         Elements[iloop].SetAttributes(StartPosition, newcolor, new Vector3(X, Y, Z), RandomGen.Next(20, 50));
                     }
                 }

@@ -36,11 +36,11 @@ namespace EnvironmentClassNamespace
             public static int SizeInBytes = (3 + 3 + 4 + 4 + 4) * sizeof(float);
             public static VertexElement[] VertexElements = new VertexElement[]
 {
-        new VertexElement( 0, 0, VertexElementFormat.Vector3, VertexElementMethod.Default, VertexElementUsage.Position, 0 ),
-        new VertexElement( 0, sizeof(float)*3, VertexElementFormat.Vector3, VertexElementMethod.Default, VertexElementUsage.Normal, 0 ),
-        new VertexElement( 0, sizeof(float)*6, VertexElementFormat.Vector4, VertexElementMethod.Default, VertexElementUsage.TextureCoordinate, 0),
-        new VertexElement( 0, sizeof(float)*10, VertexElementFormat.Vector4, VertexElementMethod.Default, VertexElementUsage.TextureCoordinate, 1),
-        new VertexElement( 0, sizeof(float)*14, VertexElementFormat.Vector4, VertexElementMethod.Default, VertexElementUsage.TextureCoordinate, 2)
+        new VertexElement(0, VertexElementFormat.Vector3, VertexElementUsage.Position, 0 ),
+        new VertexElement(sizeof(float)*3, VertexElementFormat.Vector3, VertexElementUsage.Normal, 0 ),
+        new VertexElement(sizeof(float)*6, VertexElementFormat.Vector4, VertexElementUsage.TextureCoordinate, 0),
+        new VertexElement(sizeof(float)*10, VertexElementFormat.Vector4, VertexElementUsage.TextureCoordinate, 1),
+        new VertexElement(sizeof(float)*14, VertexElementFormat.Vector4, VertexElementUsage.TextureCoordinate, 2)
 };
         }
 
@@ -146,7 +146,7 @@ namespace EnvironmentClassNamespace
                 }
             }
 
-            terrainVertexBuffer = new DynamicVertexBuffer(graphics.GraphicsDevice, VertexMultitextured.SizeInBytes * WIDTH * HEIGHT, BufferUsage.WriteOnly);
+            terrainVertexBuffer = new DynamicVertexBuffer(graphics.GraphicsDevice, new VertexDeclaration(VertexMultitextured.VertexElements), WIDTH * HEIGHT, BufferUsage.WriteOnly);
 
             terrainVertexBuffer.SetData(terrainVertices);
 
@@ -165,11 +165,11 @@ namespace EnvironmentClassNamespace
                 }
             }
 
-            terrainIndexBuffer = new DynamicIndexBuffer(graphics.GraphicsDevice, typeof(int), (WIDTH - 1) * (HEIGHT - 1) * 6, BufferUsage.WriteOnly);
+            terrainIndexBuffer = new DynamicIndexBuffer(graphics.GraphicsDevice, IndexElementSize.ThirtyTwoBits, (WIDTH - 1) * (HEIGHT - 1) * 6, BufferUsage.WriteOnly);
             
             terrainIndexBuffer.SetData(terrainIndices);
 
-            myVertexDecl = new VertexDeclaration(graphics.GraphicsDevice, VertexMultitextured.VertexElements);
+            myVertexDecl = new VertexDeclaration(VertexMultitextured.VertexElements);
             // Fixed wave, bump and fresnel settings are set once here. Draw only updates the
             // matrices, the time and, for some missions, the colours.
             effect2.CurrentTechnique = effect2.Techniques["OceanWater"];

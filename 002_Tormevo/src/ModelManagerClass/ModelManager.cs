@@ -12,6 +12,12 @@ namespace ModelManagerClass
     public class ModelManager
     {
         public Model[] myModel;
+
+        public enum MODEL
+        {
+            // The game logo of slot 142, drawn over the menu scene.
+            PLAYERSPLASH = 142,
+        }
         Effect simpleEffect;
         /// <summary>
         /// This scratch buffer is shared by the draw methods, so a model may have at most 10000

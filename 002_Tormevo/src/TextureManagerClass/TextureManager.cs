@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Input;
@@ -19,6 +18,12 @@ namespace TextureManagerClass
         public Effect[] myEffects;
         public Texture2D LoadingTexture;
         public Texture2D LoadingTexture1;
+
+        public enum TEXTURE
+        {
+            // The island picture of slot 0, the full-screen backdrop of the menus.
+            INTROSCREEN = 0,
+        }
 
 
         public TextureManager()
@@ -42,7 +47,7 @@ namespace TextureManagerClass
         /// time rather than loaded from content.
         /// </summary>
         public Texture2D CreateMiniMap(GraphicsDeviceManager graphics, int width, int height) {
-        Texture2D myTexture = new Texture2D(graphics.GraphicsDevice, width, height, 1, TextureUsage.None, SurfaceFormat.Color);
+        Texture2D myTexture = new Texture2D(graphics.GraphicsDevice, width, height, false, SurfaceFormat.Color);
         
             // SetData fills the whole single mip level, so the array length must be exactly width
             // * height.

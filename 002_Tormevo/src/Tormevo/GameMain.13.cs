@@ -5,12 +5,8 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
-using Exisled_Windows;
-using DrawHelperClassNamespace;
 using Particle3DSample;
 using CraftNamespace;
-using TreeRendererNamespace;
 using MissionBuilderClassNamespace;
 using GameUtility;
 

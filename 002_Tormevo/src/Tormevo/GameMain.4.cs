@@ -8,9 +8,7 @@ using Microsoft.Xna.Framework.GamerServices;
 #endif
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 using GameUtility;
-using StarterGame;
 #endregion
 
 namespace Tormevo
@@ -65,24 +63,24 @@ namespace Tormevo
                     if (Screen_Difficulty.Color_Play.A < 255)
                     {
                         byte nextalpha = (byte)(Screen_Difficulty.Color_Play.A + 10);
-                        Screen_Difficulty.Color_Play = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_Play = new Color(255, 255, 255, (int)nextalpha);
                     }
                     if (Screen_Difficulty.Color_Achievements.A > 155)
                     {
                         byte nextalpha = (byte)(Screen_Difficulty.Color_Achievements.A - 10);
-                        Screen_Difficulty.Color_Achievements = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_Achievements = new Color(255, 255, 255, (int)nextalpha);
 
                     }
                     if (Screen_Difficulty.Color_HelpAndOptions.A > 155)
                     {
                         byte nextalpha = (byte)(Screen_Difficulty.Color_HelpAndOptions.A - 10);
-                        Screen_Difficulty.Color_HelpAndOptions = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_HelpAndOptions = new Color(255, 255, 255, (int)nextalpha);
 
                     }
                     if (Screen_Difficulty.Color_ReturnToArcade.A > 155)
                     {
                         byte nextalpha = (byte)(Screen_Difficulty.Color_ReturnToArcade.A - 10);
-                        Screen_Difficulty.Color_ReturnToArcade = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_ReturnToArcade = new Color(255, 255, 255, (int)nextalpha);
                     }
                 }
                 else if (Screen_Difficulty.ActiveSelection == 1)
@@ -90,24 +88,24 @@ namespace Tormevo
                     if (Screen_Difficulty.Color_Achievements.A < 255)
                     {
                         byte nextalpha = (byte)(Screen_Difficulty.Color_Achievements.A + 10);
-                        Screen_Difficulty.Color_Achievements = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_Achievements = new Color(255, 255, 255, (int)nextalpha);
                     }
                     if (Screen_Difficulty.Color_Play.A > 155)
                     {
                         byte nextalpha = (byte)(Screen_Difficulty.Color_Play.A - 10);
-                        Screen_Difficulty.Color_Play = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_Play = new Color(255, 255, 255, (int)nextalpha);
                     }
                     if (Screen_Difficulty.Color_HelpAndOptions.A > 155)
                     {
                         byte nextalpha = (byte)(Screen_Difficulty.Color_HelpAndOptions.A - 10);
-                        Screen_Difficulty.Color_HelpAndOptions = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_HelpAndOptions = new Color(255, 255, 255, (int)nextalpha);
 
                     }
                     if (Screen_Difficulty.Color_ReturnToArcade.A > 155)
                     {
 
                         byte nextalpha = (byte)(Screen_Difficulty.Color_ReturnToArcade.A - 10);
-                        Screen_Difficulty.Color_ReturnToArcade = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_ReturnToArcade = new Color(255, 255, 255, (int)nextalpha);
                     }
                 }
                 else if (Screen_Difficulty.ActiveSelection == 2)
@@ -115,24 +113,24 @@ namespace Tormevo
                     if (Screen_Difficulty.Color_HelpAndOptions.A < 255)
                     {
                         byte nextalpha = (byte)(Screen_Difficulty.Color_HelpAndOptions.A + 10);
-                        Screen_Difficulty.Color_HelpAndOptions = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_HelpAndOptions = new Color(255, 255, 255, (int)nextalpha);
                     }
                     if (Screen_Difficulty.Color_Play.A > 155)
                     {
                         byte nextalpha = (byte)(Screen_Difficulty.Color_Play.A - 10);
-                        Screen_Difficulty.Color_Play = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_Play = new Color(255, 255, 255, (int)nextalpha);
                     }
                     if (Screen_Difficulty.Color_Achievements.A > 155)
                     {
                         byte nextalpha = (byte)(Screen_Difficulty.Color_Achievements.A - 10);
-                        Screen_Difficulty.Color_Achievements = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_Achievements = new Color(255, 255, 255, (int)nextalpha);
 
                     }
                     if (Screen_Difficulty.Color_ReturnToArcade.A > 155)
                     {
 
                         byte nextalpha = (byte)(Screen_Difficulty.Color_ReturnToArcade.A - 10);
-                        Screen_Difficulty.Color_ReturnToArcade = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_ReturnToArcade = new Color(255, 255, 255, (int)nextalpha);
                     }
                 }
                 else if (Screen_Difficulty.ActiveSelection == 3)
@@ -140,23 +138,23 @@ namespace Tormevo
                     if (Screen_Difficulty.Color_ReturnToArcade.A < 255)
                     {
                         byte nextalpha = (byte)(Screen_Difficulty.Color_ReturnToArcade.A + 10);
-                        Screen_Difficulty.Color_ReturnToArcade = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_ReturnToArcade = new Color(255, 255, 255, (int)nextalpha);
                     }
                     if (Screen_Difficulty.Color_Play.A > 155)
                     {
                         byte nextalpha = (byte)(Screen_Difficulty.Color_Play.A - 10);
-                        Screen_Difficulty.Color_Play = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_Play = new Color(255, 255, 255, (int)nextalpha);
                     }
                     if (Screen_Difficulty.Color_Achievements.A > 155)
                     {
                         byte nextalpha = (byte)(Screen_Difficulty.Color_Achievements.A - 10);
-                        Screen_Difficulty.Color_Achievements = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_Achievements = new Color(255, 255, 255, (int)nextalpha);
 
                     }
                     if (Screen_Difficulty.Color_HelpAndOptions.A > 155)
                     {
                         byte nextalpha = (byte)(Screen_Difficulty.Color_HelpAndOptions.A - 10);
-                        Screen_Difficulty.Color_HelpAndOptions = new Color(255, 255, 255, nextalpha);
+                        Screen_Difficulty.Color_HelpAndOptions = new Color(255, 255, 255, (int)nextalpha);
 
                     }
                 }

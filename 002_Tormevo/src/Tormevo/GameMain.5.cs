@@ -7,8 +7,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using System.Xml.Serialization;
-using Tormevo.TerrainGeneration;
-using Tormevo.PowerupNamespace;
+using PowerupNamespace;
 namespace Tormevo
 {
     public partial class GameMain : Microsoft.Xna.Framework.Game

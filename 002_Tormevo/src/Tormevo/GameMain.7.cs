@@ -31,12 +31,12 @@ namespace Tormevo
             {
                 //Set the alpha for the descriptive text
                 if (Screen_Difficulty.Color_DescBox.A < 126)
-                    Screen_Difficulty.Color_DescBox = new Color(255, 255, 255, (byte)(Screen_Difficulty.Color_DescBox.A + 1));
+                    Screen_Difficulty.Color_DescBox = new Color(255, 255, 255, (int)(byte)(Screen_Difficulty.Color_DescBox.A + 1));
                 // The text alpha climbs 2 per frame; from 0 it reaches 254 after 127 frames and
                 // stops there, since 253 is the last value allowed to add, so the byte cast never
                 // wraps past 255.
                 if (Screen_Difficulty.Color_DescText.A < 253)
-                    Screen_Difficulty.Color_DescText = new Color(255, 255, 255, (byte)(Screen_Difficulty.Color_DescText.A + 2));             
+                    Screen_Difficulty.Color_DescText = new Color(255, 255, 255, (int)(byte)(Screen_Difficulty.Color_DescText.A + 2));             
             }
 
             if (Screen_Difficulty.TransitionOut)
@@ -48,12 +48,12 @@ namespace Tormevo
 
                 //As we transition out - fade the descriptive boxes
                 if (Screen_Difficulty.Color_DescBox.A >= 5)
-                    Screen_Difficulty.Color_DescBox = new Color(255, 255, 255, (byte)(Screen_Difficulty.Color_DescBox.A - 5));
+                    Screen_Difficulty.Color_DescBox = new Color(255, 255, 255, (int)(byte)(Screen_Difficulty.Color_DescBox.A - 5));
                 // The text fades by 5 per frame; the guard keeps the byte from going below zero,
                 // so odd leftovers under 5 (such as 4 from 254) stay on screen until the next
                 // entry.
                 if (Screen_Difficulty.Color_DescText.A >= 5)
-                    Screen_Difficulty.Color_DescText = new Color(255, 255, 255, (byte)Math.Max(0, Screen_Difficulty.Color_DescText.A - 5));
+                    Screen_Difficulty.Color_DescText = new Color(255, 255, 255, (int)(byte)Math.Max(0, Screen_Difficulty.Color_DescText.A - 5));
             }
             else
             {
@@ -285,7 +285,7 @@ namespace Tormevo
                 rect = new Rectangle(0, 0, graphics.GraphicsDevice.Viewport.Width, graphics.GraphicsDevice.Viewport.Height);
                 DrawGame(gameTime);
                 SpriteMan.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.SaveState);
-                SpriteMan.DrawSprite(1, rect, TextureMan, new Color(255, 255, 255, (byte)Screen_GameOver.OverlayAlpha), 0);
+                SpriteMan.DrawSprite(1, rect, TextureMan, new Color(255, 255, 255, (int)(byte)Screen_GameOver.OverlayAlpha), 0);
                 SpriteMan.spriteBatch.End();
             }
             else

@@ -5,11 +5,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
-using TormeVo.Utilities;
-using TormeVo.GameAI;
-using TormeVo.Screens;
-using TormeVo.GamePlay;
 
 namespace Tormevo
 {

@@ -18,8 +18,6 @@ using MissionBuilderClassNamespace;
 using WaypointManagerClassNamespace;
 using CraftNamespace;
 using PowerupNamespace;
-using BaseActorNamespace;
-using FogNamespace;
 
 namespace Tormevo
 {
@@ -292,7 +290,7 @@ namespace Tormevo
         /// </summary>
         protected override void Initialize()
         {
-            // base.Initialize must run first. It calls LoadGraphicsContent, which builds
+            // base.Initialize must run first. It calls LoadContent, which builds
             // TextureMan, myCamera and the other managers that GameOneTimeInit uses. It also
             // initializes the particle components added in the constructor.
             base.Initialize();
@@ -321,14 +319,14 @@ namespace Tormevo
             waveBank = new WaveBank(audioEngine, "Wave Bank.xwb");
             soundBank = new SoundBank(audioEngine, "Sound Bank.xsb");
 
-            // Relies on the managers already created by LoadGraphicsContent during
+            // Relies on the managers already created by LoadContent during
             // base.Initialize. The title music cue needs soundBank, so the audio setup above has
             // to come first.
             GameOneTimeInit();
             LaunchTitleScreen();
         }
         
-        protected override void LoadGraphicsContent(bool loadAllContent)
+        protected override void LoadContent()
         {
             // Every call builds fresh manager instances, so any state held by the previous
             // instances is replaced.
@@ -337,11 +335,10 @@ namespace Tormevo
             SpriteMan.LoadSpriteData(content, graphics);
         }
 
-        protected override void UnloadGraphicsContent(bool unloadAllContent)
+        protected override void UnloadContent()
         {
             // Only the general content manager is unloaded here. The mission, terrain and
             // loading-screen managers are left alone.
-            if (unloadAllContent)
             {
                 content.Unload();
             }
@@ -707,6 +704,7 @@ namespace Tormevo
         protected override void Update(GameTime gameTime)
         {
             int iTotalElapsed = gameTime.ElapsedRealTime.Milliseconds;
+            newState = Keyboard.GetState();
             UpdateInput(gameTime);
             audioEngine.Update();
             // Input and audio still update while the window is inactive, but no menu or gameplay

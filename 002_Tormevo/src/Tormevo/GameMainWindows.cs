@@ -6,14 +6,9 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 
-using Tormevo.MenuSystem;
-using Tormevo.CraftNamespace;
-using Tormevo.BuildingNamespace;
-using Tormevo.PowerupNamespace;
-using Tormevo.TerrainNamespace;
+using CraftNamespace;
+using PowerupNamespace;
 
 
 namespace Tormevo
