@@ -53,7 +53,8 @@ foreach (var i in new[] { 0, 1, 2, 3, 7 })
     px[0] = 255;
     Tex(@"Content\Textures\heightmap" + i, 256, px);
 }
-Tex(@"Content\Textures\oceanmap", 8, new byte[8 * 8 * 4]);
+// Ocean grid: WaterClass starts it at -2384 with 288-unit cells, so 32 cells reach past the map.
+Tex(@"Content\Textures\oceanmap", 32, new byte[32 * 32 * 4]);
 // Cube map: 6 faces of one grey pixel.
 Xnb(@"Content\Textures\CloudyHillsCubemap2", "TextureCubeReader", 0, w =>
 {
@@ -99,7 +100,8 @@ Fx(@"Content\Fx\Ocean", "OceanWater",
     "worldViewMatrix:m wvpMatrix:m viewInverseMatrix:m deepColor:4 shallowColor:4 reflectionColor:4",
     "pos:0:0 nrm:3:0 tc0:2:0 tc1:2:1 tc2:2:2", """
     void main() {
-        gl_Position = MUL(pos, wvpMatrix);
+        // The sea stands waveAmp above its grid (up is model Z), over the flat sea floor.
+        gl_Position = MUL(vec4(pos.xy, pos.z + U[waveAmp].x, 1.0), wvpMatrix);
         v0 = mix(U[deepColor], U[shallowColor], 0.2); // flat sea colour
         FIXUP
     }
