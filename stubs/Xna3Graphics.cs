@@ -35,7 +35,7 @@ namespace Microsoft.Xna.Framework.Graphics
     public class RenderState
     {
         static readonly ConditionalWeakTable<GraphicsDevice, RenderState> states = new ConditionalWeakTable<GraphicsDevice, RenderState>();
-        static readonly Dictionary<(Blend, Blend), BlendState> blends = new Dictionary<(Blend, Blend), BlendState>();
+        readonly Dictionary<(Blend, Blend), BlendState> blends = new Dictionary<(Blend, Blend), BlendState>();
 
         readonly GraphicsDevice device;
         bool alphaBlendEnable;

@@ -1,0 +1,90 @@
+using CraftNamespace;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Particle3DSample;
+using PowerupNamespace;
+using Xunit;
+
+// Firing, hits, wrecks and pickups in a running mission.
+public class CombatTests
+{
+    static CraftClass Helicopter(GameDriver game) => game.Get<GameUtility.PlayerManagerClass>("myPlayerInfo").Players[0].GetCurrentUnit();
+
+    [Fact]
+    public void BulletsFiredWithSpaceFlyAndAreGoneAtTheEndOfTheirLifeAsTheirTrailParticlesRetire()
+    {
+        using var game = new GameDriver();
+        game.StartMission();
+        var bullets = Helicopter(game).myBullets;
+        var trail = game.Get<ParticleSystem>("bulletParticles");
+
+        game.Frame(Keys.Space);
+        Assert.Equal(1, bullets.iNumActiveBullets);
+        Assert.True(trail.ActiveParticleCount > 0);
+        var start = bullets.SpriteArray[0].Position;
+        game.Frame();
+        Assert.Equal(start + bullets.SpriteArray[0].Velocity, bullets.SpriteArray[0].Position);
+
+        // The helicopter's bullets live 50 updates; its trail particles at most 2 seconds.
+        game.Frames(49);
+        Assert.Equal(0, bullets.iNumActiveBullets);
+        Assert.False(bullets.bActive[0]);
+        game.Frames(80);
+        Assert.Equal(0, trail.ActiveParticleCount);
+    }
+
+    [Fact]
+    public void ABulletThatReachesAnEnemyDamagesItFlashesItAndShowsHitParticles()
+    {
+        using var game = new GameDriver();
+        game.StartMission();
+        var bullets = Helicopter(game).myBullets;
+        var scout = game.Game.PlayerShips.First(c => c.Type == 3);
+        var hits = game.Get<ParticleSystem>("HitFXParticles");
+
+        // Under the helicopter, out of its shield generator's reach, the scout loses its shields.
+        scout.SetBodyPos(Helicopter(game).BodyPosition);
+        game.Frame();
+        game.Frame(Keys.Space);
+
+        Assert.True(scout.CurrentHealth() < scout.MaxHealth());
+        Assert.Equal(0, bullets.iNumActiveBullets);
+        Assert.True(hits.ActiveParticleCount > 0);
+        // The flash under a craft that is hit lasts two updates.
+        Assert.True(scout.Flash.Particles[0].Active);
+        game.Frames(2);
+        Assert.False(scout.Flash.Particles[0].Active);
+    }
+
+    [Fact]
+    public void AParticleSystemKeepsAtMostMaxParticlesAndRetiresThemAfterTheirDuration()
+    {
+        using var game = new GameDriver();
+        game.StartMission();
+        var explosions = game.Get<ParticleSystem>("explosionParticles");
+        for (int i = 0; i < 10005; i++)
+            explosions.AddParticle(Vector3.Zero, Vector3.Zero);
+        Assert.Equal(10000, explosions.ActiveParticleCount);
+        game.Frames(59);
+        Assert.Equal(10000, explosions.ActiveParticleCount);
+        game.Frames(2);
+        Assert.Equal(0, explosions.ActiveParticleCount);
+    }
+
+    [Fact]
+    public void ACrateUnderTheHelicopterIsPickedUpForScore()
+    {
+        using var game = new GameDriver();
+        game.StartMission();
+        var helicopter = Helicopter(game);
+        var owner = helicopter.Owner;
+        var crate = new PowerUpClass(0, game.Get<ModelManagerClass.ModelManager>("ModelMan"), game.Get<GraphicsDeviceManager>("graphics"),
+            game.Get<Microsoft.Xna.Framework.Content.ContentManager>("content"), game.Get<TextureManagerClass.TextureManager>("TextureMan"),
+            game.Get<Microsoft.Xna.Framework.Audio.SoundBank>("soundBank"), game.Get<GameUtility.PlayerManagerClass>("myPlayerInfo").Players[1],
+            new Vector3(helicopter.BodyPosition.X, 0, helicopter.BodyPosition.Z), game.Get<EnvironmentClassNamespace.TerrainClass>("myTerrain"), game.Time);
+        game.Game.PowerUps.Add(crate);
+        int score = owner.GetRoundScore();
+        game.Frames(5);
+        Assert.True(owner.GetRoundScore() >= score + 100);
+    }
+}

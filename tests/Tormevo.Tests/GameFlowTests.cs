@@ -1,0 +1,87 @@
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+// The menus, from the program's start, driven by the keys a player presses.
+public class GameFlowTests
+{
+    [Fact]
+    public void StartPassesTheLoadingScreenToTheTitleWithEveryAssetLoaded()
+    {
+        using var game = new GameDriver();
+        var textures = game.Get<TextureManagerClass.TextureManager>("TextureMan");
+        Assert.All(textures.myTextures.Take(124), Assert.NotNull);
+        Assert.All(textures.myRibbonTextures.Take(21), Assert.NotNull);
+        Assert.All(textures.myEffects.Take(6), Assert.NotNull);
+        var models = game.Get<ModelManagerClass.ModelManager>("ModelMan").myModel;
+        int[] loaded = [.. Enumerable.Range(64, 10), 77, 78, 79, 80, 82, .. Enumerable.Range(84, 8), .. Enumerable.Range(93, 4),
+            .. Enumerable.Range(100, 11), .. Enumerable.Range(128, 20), .. Enumerable.Range(153, 11)];
+        Assert.All(loaded, slot => Assert.NotNull(models[slot]));
+        Assert.NotNull(game.Get<SpriteFont>("Materhorn"));
+    }
+
+    [Fact]
+    public void KeysTakeTheTitleIntoAMissionAndEscapeThenXBackToTheTitle()
+    {
+        using var game = new GameDriver();
+        game.StartMission();
+        Assert.Equal(2, game.Menu);
+
+        game.Press(Keys.Escape);
+        Assert.True(game.Get<bool>("ExitGamePending"));
+        game.Press(Keys.X);
+        Assert.Equal(0, game.Menu);
+    }
+
+    [Fact]
+    public void HelpPagesOpenFromTheTitleAndSpaceLeavesAfterTheLastPage()
+    {
+        using var game = new GameDriver();
+        game.Press(Keys.S);
+        game.Press(Keys.Space);
+        game.Until(() => game.Menu == 5, "the help pages");
+        for (int page = 0; page < 3; page++)
+            game.Press(Keys.Space);
+        Assert.Equal(5, game.Menu);
+        game.Press(Keys.Space);
+        Assert.Equal(0, game.Menu);
+    }
+
+    [Fact]
+    public void ReturnToArcadeExitsTheGame()
+    {
+        using var game = new GameDriver();
+        game.Press(Keys.W);
+        game.Press(Keys.Space);
+        game.Frames(70);
+        Assert.True((bool)typeof(Microsoft.Xna.Framework.Game).GetField("_shouldExit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game.Game));
+    }
+
+    [Fact]
+    public void TheSandboxGameTypeIsLockedInTrialAndOpenInTheFullVersion()
+    {
+        using var game = new GameDriver();
+        game.Press(Keys.Space);
+        game.Until(() => game.Menu == 6, "the game type menu");
+        game.Press(Keys.S);
+        game.Press(Keys.Space);
+        game.Frames(70);
+        Assert.Equal(6, game.Menu);
+        Assert.Equal(10, game.Get<int>("GameType"));
+
+        Guide.FullVersionForTests = true;
+        Guide.SimulateTrialMode = false;
+        try
+        {
+            game.Press(Keys.Space);
+            game.Until(() => game.Menu == 8, "the difficulty menu");
+            Assert.Equal(1, game.Get<int>("GameType"));
+        }
+        finally
+        {
+            Guide.FullVersionForTests = false;
+            Guide.SimulateTrialMode = true;
+        }
+    }
+}
