@@ -19,6 +19,18 @@ public class GameFlowTests
             .. Enumerable.Range(100, 11), .. Enumerable.Range(128, 20), .. Enumerable.Range(153, 11)];
         Assert.All(loaded, slot => Assert.NotNull(models[slot]));
         Assert.NotNull(game.Get<SpriteFont>("Materhorn"));
+        var any = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        var terrain = game.Get<EnvironmentClassNamespace.TerrainClass>("myTerrain");
+        Assert.NotNull(typeof(EnvironmentClassNamespace.TerrainClass).GetField("effect", any).GetValue(terrain));
+        var water = game.Get<EnvironmentClassNamespace.WaterClass>("myWater");
+        Assert.All(new[] { "heightMap", "cubeTexture", "waterTexture", "effect2" },
+            field => Assert.NotNull(typeof(EnvironmentClassNamespace.WaterClass).GetField(field, any).GetValue(water)));
+        // Every cue the code plays or fetches; an unknown one throws.
+        var sounds = game.Get<Microsoft.Xna.Framework.Audio.SoundBank>("soundBank");
+        foreach (var cue in new[] { "Sink", "explosion", "ShipHit", "JetFlybyFast", "engine", "helicopterengine", "NONE", "AIFire",
+            "Bullet", "RocketsLo", "chaingun", "pulse", "pickupcrate2", "PickupVibes", "SmartBomb", "GainLife", "GainBonus",
+            "ExplosionChorus", "intro", "Homing", "alien", "menu_select", "hatch", "nightmare", "BombWater" })
+            sounds.GetCue(cue).Play();
     }
 
     [Fact]
