@@ -64,17 +64,20 @@ public class MissionTests
     public void LosingTheHelipadEndsTheGameWhereXReturnsToTheTitleAndSpaceRetries()
     {
         using var game = new GameDriver();
-        game.StartMission();
-        Unit(game, 68).TakeDamage(100000);
-        game.Until(() => game.Menu == 3, "game over");
-        game.Frames(130);
+        void LoseTheHelipad()
+        {
+            game.StartMission();
+            Unit(game, 68).TakeDamage(100000);
+            game.Until(() => game.Menu == 3, "game over");
+            // The screen takes no key for its first two seconds.
+            game.Frames(130);
+        }
+
+        LoseTheHelipad();
         game.Press(Keys.X);
         Assert.Equal(0, game.Menu);
 
-        game.StartMission();
-        Unit(game, 68).TakeDamage(100000);
-        game.Until(() => game.Menu == 3, "game over");
-        game.Frames(130);
+        LoseTheHelipad();
         game.Press(Keys.Space);
         Assert.Equal(1, game.Menu);
         Assert.Equal(3, Players(game).Players[0].Lives);
