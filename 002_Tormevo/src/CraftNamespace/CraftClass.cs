@@ -819,7 +819,7 @@ GameTime gtime)
                 MaxCrateDrop = 0;
             }
 
-            if (this.Type == 33) //Light Tank (AI Only)
+            if (this.Type == 34) //Light Tank (AI Only)
             {
                 this.Movable = true;
                 this.Vehicle = true;
