@@ -64,7 +64,46 @@ Xnb(@"Content\Textures\CloudyHillsCubemap2", "TextureCubeReader", 0, w =>
 });
 
 // ---- models ----
-foreach (var n in models) Model(n, [("Cube", 0, 0, 0, 4)]);
+// Craft models hold the meshes CraftClass.Initialize names for the types that use them: the body,
+// then a small cube per turret (Draw places a turret by its TurretOffset and keeps its matrix, the
+// point its bullets start from). Every other model is one "Cube".
+var craftMeshes = new Dictionary<string, string>
+{
+    ["light_ship"] = "PDX16-naval-light-Scorpion PDX16-naval-light-Scorpion-Gun-P02",
+    ["light_ship2"] = "PDX19-naval-light-Raptor PDX19-naval-light-Raptor-Gun-P02",
+    ["behemoth"] = "Behemoth BehemothGun BehemothGun2 BehemothGun3 BehemothGun4",
+    ["scout"] = "SmallScout SmallScoutGun",
+    ["mammoth"] = "Mammoth MammothGun1 MammothGun2 MammothGun3 MammothGun4 MammothGun5 MammothGun6 MammothGun7 MammothGun8",
+    ["copter"] = "heli-body prop",
+    ["bomber"] = "Body",
+    ["ship1"] = "Body Turret",
+    ["ship2"] = "Body Turret2 Turret1",
+    ["ship3"] = "Body Turret1 Turret2",
+    ["ship4"] = "Body Turret Radar",
+    ["fighter"] = "Fighter",
+    ["heavy_bomber"] = "Heavy_Bomber",
+    ["med_tank"] = "body turret",
+    ["hvy_tank"] = "body turret",
+    ["lt_tank"] = "body turret",
+    ["turret_med"] = "TurretBase TurretTop",
+    ["bld_1"] = "bld-01",
+    ["bld_2"] = "RadarDome",
+    ["bld_3"] = "bld-03",
+    ["bld_4"] = "bld-4",
+    ["bld_5"] = "HQ",
+    ["bld_6"] = "bld-07",
+    ["bld_7"] = "StorageTanks",
+    ["bld_8"] = "bld-08",
+    ["bld_9"] = "bld-09",
+    ["bld_10"] = "bld-10",
+    ["bld_11"] = "bld-11",
+    ["helipad"] = "Helipad",
+};
+foreach (var n in models)
+{
+    var meshes = craftMeshes.TryGetValue(n[(n.LastIndexOf('\\') + 1)..], out var names) ? names.Split(' ') : ["Cube"];
+    Model(n, [.. meshes.Select((m, i) => (m, 0f, 0f, 0f, i == 0 ? 4f : 1f))]);
+}
 // Mission placements: one tiny cube mesh per line of missions.txt, centred at (x-384, y, z-384).
 var lines = File.ReadLines(Path.Combine(root, "content-writer", "missions.txt"))
     .Select(l => l.Trim()).Where(l => l.Length > 0 && l[0] != '#')

@@ -57,6 +57,24 @@ public class CombatTests
     }
 
     [Fact]
+    public void AnAIScoutBesideTheHelicopterShootsItFromItsTurretAndItsHealthDrops()
+    {
+        using var game = new GameDriver();
+        game.StartMission();
+        var helicopter = Helicopter(game);
+        var scout = game.Game.PlayerShips.First(c => c.Type == 3);
+        int health = helicopter.CurrentHealth();
+
+        for (int i = 0; i < 600 && helicopter.CurrentHealth() == health; i++)
+        {
+            helicopter.SetBodyPos(scout.BodyPosition + new Vector3(20, 0, 0));
+            game.Frame();
+        }
+        Assert.True(Vector3.Distance(scout.TurretMatrixA.Translation, scout.BodyPosition) < 10);
+        Assert.True(helicopter.CurrentHealth() < health);
+    }
+
+    [Fact]
     public void AParticleSystemKeepsAtMostMaxParticlesAndRetiresThemAfterTheirDuration()
     {
         using var game = new GameDriver();
