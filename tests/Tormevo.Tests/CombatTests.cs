@@ -11,6 +11,56 @@ public class CombatTests
     static CraftClass Helicopter(GameDriver game) => game.Get<GameUtility.PlayerManagerClass>("myPlayerInfo").Players[0].GetCurrentUnit();
 
     [Fact]
+    public void WAndSThrottleAAndDTurnTheHelicopterAndLeftControlGivesTwoSecondsOfAfterburner()
+    {
+        using var game = new GameDriver();
+        game.StartMission();
+        var helicopter = Helicopter(game);
+        var start = helicopter.BodyPosition;
+        static float Turned(float from, float to) => (to - from + 540) % 360 - 180;
+
+        game.Frames(30, Keys.W);
+        float cruising = helicopter.Speed;
+        Assert.True(cruising > 0);
+        Assert.NotEqual(start, helicopter.BodyPosition);
+        float heading = helicopter.BodyRotation.Y;
+        game.Frame(Keys.A);
+        Assert.True(Turned(heading, helicopter.BodyRotation.Y) < 0);
+        heading = helicopter.BodyRotation.Y;
+        game.Frame(Keys.D);
+        Assert.True(Turned(heading, helicopter.BodyRotation.Y) > 0);
+        // S brakes faster than the helicopter coasts down (0.05 a frame).
+        game.Frames(5, Keys.S);
+        Assert.True(helicopter.Speed < cruising - 5 * 0.05f);
+
+        // The afterburner holds twice the top speed for 2 s, even against the brake.
+        game.Frame(Keys.LeftControl);
+        float boosted = helicopter.Speed;
+        Assert.True(boosted > cruising);
+        game.Frames(110, Keys.S);
+        Assert.Equal(boosted, helicopter.Speed);
+        game.Frames(20, Keys.S);
+        Assert.True(helicopter.Speed < boosted);
+    }
+
+    [Fact]
+    public void PDropsTheSelectedBombWhichLeavesThePowerUpsOnceItHasExploded()
+    {
+        using var game = new GameDriver();
+        game.StartMission();
+        var weapons = Helicopter(game).PlayerWeapons;
+        // Away from the helipad, which would rearm it.
+        game.Frames(90, Keys.W);
+        int ammo = weapons.WeaponAmmo[weapons.SelectedWeaponSecondary];
+        int powerUps = game.Game.PowerUps.Count;
+
+        game.Frame(Keys.P);
+        Assert.Equal(ammo - 1, weapons.WeaponAmmo[weapons.SelectedWeaponSecondary]);
+        var bomb = Assert.Single(game.Game.PowerUps.Skip(powerUps));
+        game.Until(() => !game.Game.PowerUps.Contains(bomb), "the bomb's explosion");
+    }
+
+    [Fact]
     public void BulletsFiredWithSpaceFlyAndAreGoneAtTheEndOfTheirLifeAsTheirTrailParticlesRetire()
     {
         using var game = new GameDriver();
@@ -104,5 +154,24 @@ public class CombatTests
         int score = owner.GetRoundScore();
         game.Frames(5);
         Assert.True(owner.GetRoundScore() >= score + 100);
+    }
+
+    [Fact]
+    public void TheFifteenthBuildingTheHelicopterDestroysEarnsTheAchievementAndShowsItsRibbon()
+    {
+        using var game = new GameDriver();
+        game.StartMission();
+        var player = game.Get<GameUtility.PlayerManagerClass>("myPlayerInfo").Players[0];
+        player.BuildingsKilled = 14;
+        var radarDome = game.Game.PlayerShips.First(c => c.Type == 67);
+        radarDome.SetBodyPos(Helicopter(game).BodyPosition);
+
+        for (int i = 0; i < 600 && radarDome.CurrentHealth() > 0; i++)
+            game.Frame(Keys.Space);
+        Assert.Equal(15, player.BuildingsKilled);
+        game.Frame();
+        Assert.True(player.Achievements[3]);
+        Assert.True(game.Get<int>("AchievementDrawCounter") > 0);
+        Assert.Equal(5, game.Get<int>("AchivementID"));
     }
 }

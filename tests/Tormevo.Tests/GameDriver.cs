@@ -70,13 +70,16 @@ sealed class GameDriver : IDisposable
             throw new Xunit.Sdk.XunitException("the game did not reach " + what);
     }
 
-    // Title, Standard game type, Easy, briefing, then the mission's first frames.
-    public void StartMission()
+    // Title, Standard game type, Easy (or the difficulty the given keys move to), briefing, then
+    // the mission's first frames.
+    public void StartMission(params Keys[] difficulty)
     {
         Press(Keys.Space);
         Until(() => Menu == 6, "the game type menu");
         Press(Keys.Space);
         Until(() => Menu == 8, "the difficulty menu");
+        foreach (var key in difficulty)
+            Press(key);
         Press(Keys.Space);
         Until(() => Menu == 1, "the briefing");
         Frames(40);

@@ -47,6 +47,19 @@ public class GameFlowTests
     }
 
     [Fact]
+    public void HardOnTheDifficultyMenuGivesTheAiMoreHealthThanEasy()
+    {
+        using var game = new GameDriver();
+        int HQHealth() => game.Game.PlayerShips.First(c => c.Type == 69).MaxHealth();
+        game.StartMission();
+        int easy = HQHealth();
+        game.Press(Keys.Escape);
+        game.Press(Keys.X);
+        game.StartMission(Keys.S, Keys.S);
+        Assert.Equal((1500, 2250), (easy, HQHealth()));
+    }
+
+    [Fact]
     public void HelpPagesOpenFromTheTitleAndSpaceLeavesAfterTheLastPage()
     {
         using var game = new GameDriver();

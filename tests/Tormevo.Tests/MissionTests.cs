@@ -32,6 +32,27 @@ public class MissionTests
     }
 
     [Fact]
+    public void OverItsHelipadADamagedHelicopterIsRepairedFor250APointAndRearmed()
+    {
+        using var game = new GameDriver();
+        game.StartMission();
+        var helicopter = Players(game).Players[0].GetCurrentUnit();
+        var weapons = helicopter.PlayerWeapons;
+        int bombs = weapons.SelectedWeaponSecondary;
+        helicopter.TakeDamage(10);
+        weapons.WeaponAmmo[bombs] = 0;
+        helicopter.Owner.GiveScore(1000 - helicopter.Owner.GetRoundScore());
+        int health = helicopter.CurrentHealth();
+
+        game.Frame();
+        Assert.Equal((health + 1, 750, 1), (helicopter.CurrentHealth(), helicopter.Owner.GetRoundScore(), weapons.WeaponAmmo[bombs]));
+        game.Frames(weapons.WeaponAmmoMax[bombs] + 5);
+        // The round score paid for three more points, and no more.
+        Assert.Equal((health + 4, 0), (helicopter.CurrentHealth(), helicopter.Owner.GetRoundScore()));
+        Assert.Equal(weapons.WeaponAmmoMax[bombs], weapons.WeaponAmmo[bombs]);
+    }
+
+    [Fact]
     public void F1CompletesTheMissionAndTheTrialShowsTheBuyScreenBeforeMissionZeroAgain()
     {
         using var game = new GameDriver();
