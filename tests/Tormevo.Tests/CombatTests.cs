@@ -117,7 +117,7 @@ public class CombatTests
 
         for (int i = 0; i < 600 && helicopter.CurrentHealth() == health; i++)
         {
-            helicopter.SetBodyPos(scout.BodyPosition + new Vector3(20, 0, 0));
+            helicopter.SetBodyPos(new Vector3(scout.BodyPosition.X + 30, helicopter.BodyPosition.Y, scout.BodyPosition.Z));
             game.Frame();
         }
         Assert.True(Vector3.Distance(scout.TurretMatrixA.Translation, scout.BodyPosition) < 10);
