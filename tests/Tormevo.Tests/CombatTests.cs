@@ -8,7 +8,7 @@ using Xunit;
 // Firing, hits, wrecks and pickups in a running mission.
 public class CombatTests
 {
-    static CraftClass Helicopter(GameDriver game) => game.Get<GameUtility.PlayerManagerClass>("myPlayerInfo").Players[0].GetCurrentUnit();
+    static CraftClass Helicopter(GameDriver game) => game.Players[0].GetCurrentUnit();
 
     [Fact]
     public void WAndSThrottleAAndDTurnTheHelicopterAndLeftControlGivesTwoSecondsOfAfterburner()
@@ -89,7 +89,7 @@ public class CombatTests
         using var game = new GameDriver();
         game.StartMission();
         var bullets = Helicopter(game).myBullets;
-        var scout = game.Game.PlayerShips.First(c => c.Type == 3);
+        var scout = game.Unit(3);
         var hits = game.Get<ParticleSystem>("HitFXParticles");
 
         // Under the helicopter, out of its shield generator's reach, the scout loses its shields.
@@ -112,7 +112,7 @@ public class CombatTests
         using var game = new GameDriver();
         game.StartMission();
         var helicopter = Helicopter(game);
-        var scout = game.Game.PlayerShips.First(c => c.Type == 3);
+        var scout = game.Unit(3);
         int health = helicopter.CurrentHealth();
 
         for (int i = 0; i < 600 && helicopter.CurrentHealth() == health; i++)
@@ -148,7 +148,7 @@ public class CombatTests
         var owner = helicopter.Owner;
         var crate = new PowerUpClass(0, game.Get<ModelManagerClass.ModelManager>("ModelMan"), game.Get<GraphicsDeviceManager>("graphics"),
             game.Get<Microsoft.Xna.Framework.Content.ContentManager>("content"), game.Get<TextureManagerClass.TextureManager>("TextureMan"),
-            game.Get<Microsoft.Xna.Framework.Audio.SoundBank>("soundBank"), game.Get<GameUtility.PlayerManagerClass>("myPlayerInfo").Players[1],
+            game.Get<Microsoft.Xna.Framework.Audio.SoundBank>("soundBank"), game.Players[1],
             new Vector3(helicopter.BodyPosition.X, 0, helicopter.BodyPosition.Z), game.Get<EnvironmentClassNamespace.TerrainClass>("myTerrain"), game.Time);
         game.Game.PowerUps.Add(crate);
         int score = owner.GetRoundScore();
@@ -161,9 +161,9 @@ public class CombatTests
     {
         using var game = new GameDriver();
         game.StartMission();
-        var player = game.Get<GameUtility.PlayerManagerClass>("myPlayerInfo").Players[0];
+        var player = game.Players[0];
         player.BuildingsKilled = 14;
-        var radarDome = game.Game.PlayerShips.First(c => c.Type == 67);
+        var radarDome = game.Unit(67);
         radarDome.SetBodyPos(Helicopter(game).BodyPosition);
 
         for (int i = 0; i < 600 && radarDome.CurrentHealth() > 0; i++)

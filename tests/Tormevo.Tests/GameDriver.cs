@@ -33,6 +33,11 @@ sealed class GameDriver : IDisposable
 
     public int Menu => Get<int>("CurrentMenu");
 
+    public List<GameUtility.PlayerClass> Players => Get<GameUtility.PlayerManagerClass>("myPlayerInfo").Players;
+
+    // The first active unit of the type.
+    public CraftNamespace.CraftClass Unit(int type) => Game.PlayerShips.First(c => c.IsActive() && c.Type == type);
+
     public T Get<T>(string field) => (T)typeof(GameMain).GetField(field, Any).GetValue(Game);
 
     public void Set(string field, object value) => typeof(GameMain).GetField(field, Any).SetValue(Game, value);

@@ -50,7 +50,7 @@ public class GameFlowTests
     public void HardOnTheDifficultyMenuGivesTheAiMoreHealthThanEasy()
     {
         using var game = new GameDriver();
-        int HQHealth() => game.Game.PlayerShips.First(c => c.Type == 69).MaxHealth();
+        int HQHealth() => game.Unit(69).MaxHealth();
         game.StartMission();
         int easy = HQHealth();
         game.Press(Keys.Escape);

@@ -1,34 +1,28 @@
-using CraftNamespace;
-using GameUtility;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 // A mission, built from its placement model, and the ways it ends.
 public class MissionTests
 {
-    static CraftClass Unit(GameDriver game, int type) => game.Game.PlayerShips.First(c => c.IsActive() && c.Type == type);
-
-    static PlayerManagerClass Players(GameDriver game) => game.Get<PlayerManagerClass>("myPlayerInfo");
-
     [Fact]
     public void ThePlacementModelGivesThePlayerHelipadAndHelicopterAndTheAiItsBase()
     {
         using var game = new GameDriver();
         game.StartMission();
-        var players = Players(game).Players;
+        var players = game.Players;
 
-        var helipad = Unit(game, 68);
+        var helipad = game.Unit(68);
         Assert.Same(players[0], helipad.Owner);
         Assert.Equal((655, 604), ((int)helipad.BodyPosition.X, (int)helipad.BodyPosition.Z));
-        var helicopter = Unit(game, 5);
+        var helicopter = game.Unit(5);
         Assert.Same(players[0], helicopter.Owner);
         Assert.Same(helicopter, players[0].GetCurrentUnit());
 
-        var hq = Unit(game, 69);
+        var hq = game.Unit(69);
         Assert.Same(players[1], hq.Owner);
         Assert.Equal("AI", hq.Owner.Type);
         Assert.Equal((219, 208), ((int)hq.BodyPosition.X, (int)hq.BodyPosition.Z));
-        Assert.All(new[] { 67, 70, 3 }, type => Assert.Same(players[1], Unit(game, type).Owner));
+        Assert.All(new[] { 67, 70, 3 }, type => Assert.Same(players[1], game.Unit(type).Owner));
     }
 
     [Fact]
@@ -36,7 +30,7 @@ public class MissionTests
     {
         using var game = new GameDriver();
         game.StartMission();
-        var helicopter = Players(game).Players[0].GetCurrentUnit();
+        var helicopter = game.Players[0].GetCurrentUnit();
         var weapons = helicopter.PlayerWeapons;
         int bombs = weapons.SelectedWeaponSecondary;
         helicopter.TakeDamage(10);
@@ -68,7 +62,7 @@ public class MissionTests
         game.Frames(130);
         game.Press(Keys.Space);
         Assert.Equal(1, game.Menu);
-        Assert.Equal(0, Players(game).Players[0].MissionNumber);
+        Assert.Equal(0, game.Players[0].MissionNumber);
     }
 
     [Fact]
@@ -88,7 +82,7 @@ public class MissionTests
         void LoseTheHelipad()
         {
             game.StartMission();
-            Unit(game, 68).TakeDamage(100000);
+            game.Unit(68).TakeDamage(100000);
             game.Until(() => game.Menu == 3, "game over");
             // The screen takes no key for its first two seconds.
             game.Frames(130);
@@ -101,8 +95,8 @@ public class MissionTests
         LoseTheHelipad();
         game.Press(Keys.Space);
         Assert.Equal(1, game.Menu);
-        Assert.Equal(3, Players(game).Players[0].Lives);
-        Assert.True(Unit(game, 68).CurrentHealth() > 0);
+        Assert.Equal(3, game.Players[0].Lives);
+        Assert.True(game.Unit(68).CurrentHealth() > 0);
     }
 
     [Fact]
@@ -110,7 +104,7 @@ public class MissionTests
     {
         using var game = new GameDriver();
         game.StartMission();
-        var player = Players(game).Players[0];
+        var player = game.Players[0];
         for (int lives = 2; lives > 0; lives--)
         {
             var lost = player.GetCurrentUnit();
