@@ -1186,7 +1186,7 @@ namespace CraftNamespace
                 MaxCrateDrop = 0;
             }
 
-            if (Type == 33)
+            if (Type == 34)
             {
                 Movable = true;
                 Vehicle = true;
@@ -3104,7 +3104,7 @@ namespace CraftNamespace
                 {
                     if (gtime.TotalGameTime.TotalMilliseconds >= (LastFired + PlayerWeapons.FireDelay[PlayerWeapons.SelectedWeapon]))
                     {
-                        Shoot(BodyRotation);
+                        Shoot(Vector3.Zero);
                         LastFired = gtime.TotalGameTime.TotalMilliseconds;
                     }
                 }
