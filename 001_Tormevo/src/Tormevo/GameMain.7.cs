@@ -237,6 +237,9 @@ namespace Tormevo
                 SpriteMan.DrawSprite(1, rect, TextureMan, new Color((byte)255, (byte)255, (byte)255, (byte)Screen_GameOver.OverlayAlpha), 0.0f);
                 SpriteMan.spriteBatch.End();
                 #endregion
+
+                // Only depth is cleared, so the darkening game image stays while the letters draw on top.
+                graphics.GraphicsDevice.Clear(ClearOptions.DepthBuffer, new Color(0, 0, 0), 1.0f, 1);
             }
             else
             {

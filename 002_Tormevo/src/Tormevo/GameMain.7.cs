@@ -270,7 +270,7 @@ namespace Tormevo
 
         protected void DrawGameOver(GameTime gameTime)
         {
-            // Before RAnimated is set, the game scene stays visible behind the letters; only the
+            // Until the background is darkened, the game scene stays behind the letters; only the
             // depth buffer is cleared, so the letters are not hidden by scene geometry.
             if (!Screen_GameOver.RAnimated)
             {
@@ -287,6 +287,7 @@ namespace Tormevo
                 SpriteMan.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.SaveState);
                 SpriteMan.DrawSprite(1, rect, TextureMan, new Color(255, 255, 255, (int)(byte)Screen_GameOver.OverlayAlpha), 0);
                 SpriteMan.spriteBatch.End();
+                graphics.GraphicsDevice.Clear(ClearOptions.DepthBuffer, Color.Black, 1.0f, 1);
             }
             else
             {
