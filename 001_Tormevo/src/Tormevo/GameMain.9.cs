@@ -1317,15 +1317,15 @@ namespace Tormevo
                     {
                         if (iNextAvailShip == -1)
                         {
-                            // The owner passed here is Players[0], while the even-count branch
-                            // passes Players[1].
-                            PlayerShips.Add(new CraftClass(CreateID[random.Next(0, 3)], ModelMan, graphics, content, this.TextureMan, this.soundBank, WaypointManager.GetCollection("WaterPatrol2").Waypoints[0].Position, myPlayerInfo.Players[0], myTerrain, gameTime));
+                            // The owner passed here is Players[1], the same as in the even-count
+                            // branch.
+                            PlayerShips.Add(new CraftClass(CreateID[random.Next(0, 3)], ModelMan, graphics, content, this.TextureMan, this.soundBank, WaypointManager.GetCollection("WaterPatrol2").Waypoints[0].Position, myPlayerInfo.Players[1], myTerrain, gameTime));
                             PlayerShips[PlayerShips.Count - 1].SetWaypointCollection(WaypointManager.GetCollection("WaterPatrol2"));
 
                         }
                         else
                         {
-                            PlayerShips[iNextAvailShip].Initialize(CreateID[random.Next(0, 3)], ModelMan, graphics, content, this.TextureMan, this.soundBank, WaypointManager.GetCollection("WaterPatrol2").Waypoints[0].Position, myPlayerInfo.Players[0], myTerrain, gameTime);
+                            PlayerShips[iNextAvailShip].Initialize(CreateID[random.Next(0, 3)], ModelMan, graphics, content, this.TextureMan, this.soundBank, WaypointManager.GetCollection("WaterPatrol2").Waypoints[0].Position, myPlayerInfo.Players[1], myTerrain, gameTime);
                             PlayerShips[iNextAvailShip].SetWaypointCollection(WaypointManager.GetCollection("WaterPatrol2"));
 
                         }
