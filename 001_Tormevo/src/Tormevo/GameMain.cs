@@ -749,9 +749,9 @@ namespace Tormevo
                 }
                 else if (CurrentMenu == 2)
                 {
-                    // The fly-over intro runs only when GameType is 30 and the intro has not yet
+                    // The fly-over intro runs only when GameType is 0 and the intro has not yet
                     // finished. Every other game type goes straight to the main game update.
-                    if ((Screen_Mission.IntroDrawn) || (GameType != 30))
+                    if ((Screen_Mission.IntroDrawn) || (GameType != 0))
                     {
                         UpdateMainGame(gameTime);
 
@@ -859,22 +859,22 @@ namespace Tormevo
                         // The camera and its target move together, 4 units per frame on X and Z
                         // separately. This keeps the viewing offset fixed while it flies to the
                         // objective.
-                        if (myPlayerInfo.GetCurrentPlayer().Camera.position.X > Screen_Mission.ObjectivePos.X)
+                        if (myPlayerInfo.GetCurrentPlayer().Camera.position.X > Screen_Mission.ObjectivePos.X + 2.0f)
                         {
                             myPlayerInfo.GetCurrentPlayer().Camera.position.X -= 4.0f;
                             myPlayerInfo.GetCurrentPlayer().Camera.target.X -= 4.0f;
                         }
-                        if (myPlayerInfo.GetCurrentPlayer().Camera.position.Z > Screen_Mission.ObjectivePos.Z)
+                        if (myPlayerInfo.GetCurrentPlayer().Camera.position.Z > Screen_Mission.ObjectivePos.Z + 2.0f)
                         {
                             myPlayerInfo.GetCurrentPlayer().Camera.position.Z -= 4.0f;
                             myPlayerInfo.GetCurrentPlayer().Camera.target.Z -= 4.0f;
                         }
-                        if (myPlayerInfo.GetCurrentPlayer().Camera.position.X < Screen_Mission.ObjectivePos.X)
+                        if (myPlayerInfo.GetCurrentPlayer().Camera.position.X < Screen_Mission.ObjectivePos.X - 2.0f)
                         {
                             myPlayerInfo.GetCurrentPlayer().Camera.position.X += 4.0f;
                             myPlayerInfo.GetCurrentPlayer().Camera.target.X += 4.0f;
                         }
-                        if (myPlayerInfo.GetCurrentPlayer().Camera.position.Z < Screen_Mission.ObjectivePos.Z)
+                        if (myPlayerInfo.GetCurrentPlayer().Camera.position.Z < Screen_Mission.ObjectivePos.Z - 2.0f)
                         {
                             myPlayerInfo.GetCurrentPlayer().Camera.position.Z += 4.0f;
                             myPlayerInfo.GetCurrentPlayer().Camera.target.Z += 4.0f;
