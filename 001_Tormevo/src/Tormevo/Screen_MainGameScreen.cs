@@ -57,9 +57,10 @@ namespace Tormevo
 
 
                 screenpos = view.Project(targetpos, camera.projection, camera.view, Matrix.Identity);
-                if (screenpos.X < view.Width - 64 && screenpos.X > 64 && screenpos.Y < view.Height - 64 && screenpos.Y > 64)
+                if (screenpos.X < view.X + view.Width - 64 && screenpos.X > 64 + view.X && screenpos.Y < view.Height - 64 && screenpos.Y > 64)
                 {
-                    // screen pos doesnt need altering
+                    // screen pos only needs X made relative to the viewport
+                    screenpos.X = screenpos.X - view.X;
                     return screenpos;
                 }
 
