@@ -104,10 +104,9 @@ namespace EnvironmentClassNamespace
                         spriteBatch.Draw(TexMan.myTextures[BonusEffects[iloop].TextureID], BonusEffects[iloop].SpritePosition, BonusEffects[iloop].RenderColor);
                     else if (BonusEffects[iloop].Type == 1 || BonusEffects[iloop].Type == 2)
                     {
-                        // Dividing by Scale offsets the scaled size, because SpriteBatch applies
-                        // the origin before scaling, and this keeps the pivot where later frames
-                        // expect it.
-                        Vector2 Origin = bonusfont.MeasureString(BonusEffects[iloop].BonusText) / 2.0f / BonusEffects[iloop].Scale;
+                        // The origin is half the unscaled text size, because SpriteBatch applies
+                        // the origin before scaling, and this keeps the pivot at the text centre.
+                        Vector2 Origin = bonusfont.MeasureString(BonusEffects[iloop].BonusText) / 2.0f;
                         spriteBatch.DrawString(bonusfont, BonusEffects[iloop].BonusText, BonusEffects[iloop].SpritePosition, BonusEffects[iloop].RenderColor,
                             MathHelper.ToRadians(BonusEffects[iloop].Rotation), Origin, BonusEffects[iloop].Scale, SpriteEffects.None, 1.0f);
                     }
