@@ -145,6 +145,7 @@ namespace EnvironmentClassNamespace
                     ParticleEffects[Index].ViewParam.SetValue(camera.view);
                     ParticleEffects[Index].WorldParam.SetValue(worldMatrix);
                     ParticleEffects[Index].ProjParam.SetValue(camera.projection);
+                    ParticleEffects[Index].Effect.Parameters["xTexture"].SetValue(ParticleEffects[Index].GetTexture());
 
                     ParticleEffects[Index].Effect.Begin();
                     for (ipass = 0; ipass < ParticleEffects[Index].Effect.CurrentTechnique.Passes.Count; ipass++)
