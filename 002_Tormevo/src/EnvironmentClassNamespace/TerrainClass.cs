@@ -184,7 +184,7 @@ namespace EnvironmentClassNamespace
                 for (z = 0; z < HEIGHT; z++)
                 {
                     heightData[x, z] = heightMapColors[z + x * HEIGHT].R;
-                    heightDataRaw[x, z] = heightMapColors[x + z * HEIGHT].R;
+                    heightDataRaw[x, z] = heightMapColors[x + z * WIDTH].R;
 
                     if (heightData[x, z] < minHeight)
                     {
