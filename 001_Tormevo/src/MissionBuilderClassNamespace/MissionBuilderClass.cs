@@ -220,9 +220,8 @@ namespace MissionBuilderClassNamespace
                 }
             }
 
-            // The result is always false, even after a successful load; callers can rely only on a
-            // false return from the null check meaning nothing was built.
-            return false;
+            // Returns true after a full extraction; only a missing model returns false.
+            return true;
         }
 
 

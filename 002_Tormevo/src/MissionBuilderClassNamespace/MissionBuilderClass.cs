@@ -350,9 +350,8 @@ namespace MissionBuilderClassNamespace
 				}
 			}
 
-			// Returns false even after a full extraction, the same as for a missing model; callers
-			// cannot tell the two apart.
-			return false;
+			// Returns true after a full extraction; only a missing model returns false.
+			return true;
 		}
 
 		public void UpdateRoundTimer(GameTime gtime)
