@@ -384,7 +384,8 @@ namespace ModelManagerClass
                     VertexDeclaration declaration = part.VertexDeclaration;
 
                     byte[] vertexData = new byte[stride * numVertices];
-                    mesh.VertexBuffer.GetData(vertexData);
+                    mesh.VertexBuffer.GetData(part.StreamOffset + part.BaseVertex * stride,
+                        vertexData, 0, vertexData.Length, 1);
 
                     // Each vertex starts at a multiple of the stride. For example, with a stride
                     // of 32, vertices start at bytes 0, 32, 64 and so on.
@@ -435,10 +436,8 @@ namespace ModelManagerClass
             float aspectRatio, CameraClass.Camera camera,
             GraphicsDeviceManager graphics)
         {
-            // i counts meshes. j goes up once per pass and picks which effect slot of each mesh
-            // supplies the texture.
+            // i counts meshes; each mesh part supplies its own texture.
             int i = 0;
-            int j = 0;
             if (myModel[index] == null)
             {
                 return;
@@ -457,7 +456,7 @@ namespace ModelManagerClass
                 i = 0;
                 foreach (ModelMesh mesh in myModel[index].Meshes)
                 {
-                    BasicEffect basicEffects = ((BasicEffect)myModel[index].Meshes[i].Effects[j]);
+                    BasicEffect basicEffects = ((BasicEffect)myModel[index].Meshes[i].Effects[0]);
 
                     if (basicEffects.Texture != null || basicEffects.Texture == null)
                     {
@@ -486,6 +485,8 @@ namespace ModelManagerClass
                         // get a zero vertex count.
                         if (meshPart.NumVertices > 0)
                         {
+                            simpleEffect.Parameters["objectTexture"].SetValue(((BasicEffect)meshPart.Effect).Texture);
+                            simpleEffect.CommitChanges();
                             graphics.GraphicsDevice.VertexDeclaration = meshPart.VertexDeclaration;
                             // The vertex stream is bound for each part with its own offset and
                             // stride, because parts of one mesh can use different layouts in the
@@ -497,7 +498,6 @@ namespace ModelManagerClass
                     i++;
                 }
                 pass.End();
-                j++;
             }
             simpleEffect.End();
         }
