@@ -139,20 +139,24 @@ public class CombatTests
         Assert.Equal(0, explosions.ActiveParticleCount);
     }
 
-    [Fact]
-    public void ACrateUnderTheHelicopterIsPickedUpForScore()
+    // A wreck drops its crates at height -1, and they float up. Type 1, the bomb crate, shares
+    // its TypeName with the falling bomb.
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    public void ACrateUnderTheHelicopterIsPickedUpForScore(int type)
     {
         using var game = new GameDriver();
         game.StartMission();
         var helicopter = Helicopter(game);
         var owner = helicopter.Owner;
-        var crate = new PowerUpClass(0, game.Get<ModelManagerClass.ModelManager>("ModelMan"), game.Get<GraphicsDeviceManager>("graphics"),
+        var crate = new PowerUpClass(type, game.Get<ModelManagerClass.ModelManager>("ModelMan"), game.Get<GraphicsDeviceManager>("graphics"),
             game.Get<Microsoft.Xna.Framework.Content.ContentManager>("content"), game.Get<TextureManagerClass.TextureManager>("TextureMan"),
             game.Get<Microsoft.Xna.Framework.Audio.SoundBank>("soundBank"), game.Players[1],
-            new Vector3(helicopter.BodyPosition.X, 0, helicopter.BodyPosition.Z), game.Get<EnvironmentClassNamespace.TerrainClass>("myTerrain"), game.Time);
+            new Vector3(helicopter.BodyPosition.X, -1, helicopter.BodyPosition.Z), game.Get<EnvironmentClassNamespace.TerrainClass>("myTerrain"), game.Time);
         game.Game.PowerUps.Add(crate);
         int score = owner.GetRoundScore();
-        game.Frames(5);
+        game.Frames(70);
         Assert.True(owner.GetRoundScore() >= score + 100);
     }
 

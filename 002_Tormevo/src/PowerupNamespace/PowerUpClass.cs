@@ -372,7 +372,7 @@ namespace PowerupNamespace
                 Destructable = false;
                 OverrideTexture = false;
 
-          
+                Health = new Vector2(50, 50);
             }
 
             // Bomb
@@ -933,10 +933,9 @@ namespace PowerupNamespace
                     Sunk = true;
                 }
 
-                // TypeName "Bomb" is shared by type 1 (the crate) and type 8. The crate also falls
-                // one unit per frame, splashes below 3 and sinks, because its CollidesWithTerrain
-                // is false.
-                if (TypeName == "Bomb" || TypeName == "NUKE" || TypeName == "EMP" || TypeName == "PLASMA")
+                // TypeName "Bomb" is shared by type 1 (the crate) and type 8. Pickups are excluded
+                // here, so only the falling bomb drops.
+                if ((TypeName == "Bomb" && !Pickup) || TypeName == "NUKE" || TypeName == "EMP" || TypeName == "PLASMA")
                 {
                     if (Detonated() == false)
                     {
