@@ -110,7 +110,7 @@ namespace SpriteManagerClass
             if (CenterOnLoc == true)
                 CenterPos = Center;
             else
-                CenterPos = Loc;
+                CenterPos = Vector2.Zero;
 
             spriteBatch.DrawString(spritefont, inputstring, Loc, fontcolor, rot, CenterPos,
                     scale, SpriteEffects.None, 1.0f);
@@ -134,7 +134,7 @@ namespace SpriteManagerClass
             if (CenterOnLoc == true)
                 CenterPos = Center;
             else
-                CenterPos = Loc;
+                CenterPos = Vector2.Zero;
 
             // Same as DrawTextWithShadow without the shadow pass.
             spriteBatch.DrawString(spritefont, inputstring, Loc, fontcolor, rot, CenterPos,
