@@ -505,17 +505,17 @@ namespace Tormevo
                 collection.AddWaypoint(waypoint);
                 waypoint = new Waypoint(new Vector3(1246f, 18f, 476f), 0.0, 0f);
                 collection.AddWaypoint(waypoint);
-                waypoint = new Waypoint(new Vector3(1248f, 18f, 310f), 0.0, 0f);
+                waypoint = new Waypoint(new Vector3(1248f, 18f, 341f), 0.0, 0f);
                 collection.AddWaypoint(waypoint);
-                waypoint = new Waypoint(new Vector3(1270f, 18f, 176f), 0.0, 0f);
+                waypoint = new Waypoint(new Vector3(1270f, 18f, 310f), 0.0, 0f);
                 collection.AddWaypoint(waypoint);
-                waypoint = new Waypoint(new Vector3(1145f, 18f, 233f), 0.0, 0f);
+                waypoint = new Waypoint(new Vector3(1145f, 18f, 176f), 0.0, 0f);
                 collection.AddWaypoint(waypoint);
-                waypoint = new Waypoint(new Vector3(1097f, 18f, 224f), 0.0, 0f);
+                waypoint = new Waypoint(new Vector3(1097f, 18f, 233f), 0.0, 0f);
                 collection.AddWaypoint(waypoint);
-                waypoint = new Waypoint(new Vector3(1011f, 18f, 123f), 0.0, 0f);
+                waypoint = new Waypoint(new Vector3(1011f, 18f, 224f), 0.0, 0f);
                 collection.AddWaypoint(waypoint);
-                waypoint = new Waypoint(new Vector3(965f, 18f, 156f), 0.0, 0f);
+                waypoint = new Waypoint(new Vector3(965f, 18f, 123f), 0.0, 0f);
                 collection.AddWaypoint(waypoint);
                 WaypointManager.WaypointCollections.Add(collection);
                 // Seven boat points at y 3. The first, (1600, 1900), has the largest x and z used
