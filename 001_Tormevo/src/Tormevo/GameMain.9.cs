@@ -102,8 +102,9 @@ namespace Tormevo
             // granted this tick would be wiped straight away.
             while (ships < PlayerShips.Count)
             {
-                // Only AI-owned buildings hand out bonuses, and only to craft with the same Owner.
-                if (PlayerShips[ships].IsActive() && PlayerShips[ships].Owner.Type == "AI")
+                // Only AI-owned buildings, or any in map edit mode, hand out bonuses, and only to
+                // craft with the same Owner.
+                if (PlayerShips[ships].IsActive() && (PlayerShips[ships].Owner.Type == "AI" || GameType == (int)GameMGRI.GameType.MapEditMode))
                 {
                     //Activate Radar Bonus
                     if (PlayerShips[ships].TypeName == "Radar Dome" && !PlayerShips[ships].IsRebuilding())

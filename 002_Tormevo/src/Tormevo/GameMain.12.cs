@@ -101,7 +101,7 @@ namespace Tormevo
             // the bonuses it grants in the same call.
             for (ships = 0; ships < PlayerShips.Count; ships++)
             {
-                if (PlayerShips[ships].IsActive() && PlayerShips[ships].Owner.Type == "AI")
+                if (PlayerShips[ships].IsActive() && (PlayerShips[ships].Owner.Type == "AI" || GameType == 3))
                 {
                     // A dome that is rebuilding gives no bonus. Every active craft of the same
                     // owner within range 100 of the dome gets radar bonus 50, and that includes
@@ -113,7 +113,7 @@ namespace Tormevo
                         {
                             // The targets are matched on the same Owner object, so a dome only
                             // boosts its own side. The outer check limits the source building to
-                            // Owner.Type "AI", but GameType 3 does not widen it.
+                            // Owner.Type "AI", or to any owner when GameType is 3.
                             if (PlayerShips[targets].IsActive() && PlayerShips[targets].Owner == PlayerShips[ships].Owner && PlayerShips[ships].CraftInRange(PlayerShips[targets], 100))
                             {
                                 PlayerShips[targets].SetRadarBonus(50);
