@@ -72,7 +72,7 @@ namespace Tormevo
                     screenpos = view.Project(curPos, camera.projection, camera.view, Matrix.Identity);
 
                 }
-                while (screenpos.X < view.X + view.Width - 64 && screenpos.X > 64 + view.X && screenpos.Y < view.Height - 64 && screenpos.Y > 64);
+                while (screenpos.X < view.X + view.Width - 64 && screenpos.X > 64 + view.X && screenpos.Y < view.Height - 64 && screenpos.Y > 64 && (curPos - start).Length() < dir.Length());
 
 
                 // Makes X relative to the viewport's left edge. For example, X 700 in a viewport

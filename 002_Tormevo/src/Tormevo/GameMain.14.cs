@@ -444,26 +444,25 @@ namespace Tormevo
                 Marker = Vector3.Negate(Marker);
                 // project the targetpoint
                 ClampPos = view.Project(targetpos, camera.projection, camera.view, Matrix.Identity);
-                // In-bounds check without view.X, unlike the loop condition below, so a viewport
-                // with a nonzero X offset is tested differently on each path.
-                if (ClampPos.X < view.Width-64 && ClampPos.X > 64 && ClampPos.Y < view.Height-64 && ClampPos.Y > 64)
+                // In-bounds check with view.X, matching the loop condition below.
+                if (ClampPos.X < view.X + view.Width-64 && ClampPos.X > 64+view.X && ClampPos.Y < view.Height-64 && ClampPos.Y > 64)
                 {
+                    ClampPos.X = ClampPos.X - view.X;
                     return ClampPos;   
                 }
                 else
                 {
                     // Steps one world unit per pass. If start itself projects outside the margin
                     // the loop exits after a single step, and if the path never leaves the safe
-                    // area the loop never ends.
+                    // area the loop stops on reaching the target.
                     do
                     {
                         Ray += Marker;
                         ClampPos = view.Project(Ray,camera.projection, camera.view, Matrix.Identity); 
                     }
-                    while (ClampPos.X < view.X + view.Width - 64 && ClampPos.X > 64+view.X && ClampPos.Y < view.Height - 64 && ClampPos.Y > 64);
+                    while (ClampPos.X < view.X + view.Width - 64 && ClampPos.X > 64+view.X && ClampPos.Y < view.Height - 64 && ClampPos.Y > 64 && (Ray - start).Length() < ShortRay.Length());
                     
-                    // The viewport X offset is subtracted only on the clamped path; the in-bounds
-                    // path returns the projection unchanged.
+                    // The viewport X offset is subtracted on both paths.
                     ClampPos.X = ClampPos.X - view.X;
                     return ClampPos;
                 }
