@@ -76,31 +76,35 @@ namespace Tormevo
                         // view angle.
                         if (this.myPlayerInfo.GetCurrentPlayer().Camera.position.X > this.Screen_Mission.ObjectivePos.X)
                         {
-                            this.myPlayerInfo.GetCurrentPlayer().Camera.position.X -= 4.0f;
-                            this.myPlayerInfo.GetCurrentPlayer().Camera.target.X -= 4.0f;
+                            float step = MathHelper.Min(4.0f, this.myPlayerInfo.GetCurrentPlayer().Camera.position.X - this.Screen_Mission.ObjectivePos.X);
+                            this.myPlayerInfo.GetCurrentPlayer().Camera.position.X -= step;
+                            this.myPlayerInfo.GetCurrentPlayer().Camera.target.X -= step;
                         }
                         if (this.myPlayerInfo.GetCurrentPlayer().Camera.position.Z > this.Screen_Mission.ObjectivePos.Z)
                         {
-                            this.myPlayerInfo.GetCurrentPlayer().Camera.position.Z -= 4.0f;
-                            this.myPlayerInfo.GetCurrentPlayer().Camera.target.Z -= 4.0f;
+                            float step = MathHelper.Min(4.0f, this.myPlayerInfo.GetCurrentPlayer().Camera.position.Z - this.Screen_Mission.ObjectivePos.Z);
+                            this.myPlayerInfo.GetCurrentPlayer().Camera.position.Z -= step;
+                            this.myPlayerInfo.GetCurrentPlayer().Camera.target.Z -= step;
                         }
 
                         if (this.myPlayerInfo.GetCurrentPlayer().Camera.position.X < this.Screen_Mission.ObjectivePos.X)
                         {
-                            this.myPlayerInfo.GetCurrentPlayer().Camera.position.X += 4.0f;
-                            this.myPlayerInfo.GetCurrentPlayer().Camera.target.X += 4.0f;
+                            float step = MathHelper.Min(4.0f, this.Screen_Mission.ObjectivePos.X - this.myPlayerInfo.GetCurrentPlayer().Camera.position.X);
+                            this.myPlayerInfo.GetCurrentPlayer().Camera.position.X += step;
+                            this.myPlayerInfo.GetCurrentPlayer().Camera.target.X += step;
                         }
                         if (this.myPlayerInfo.GetCurrentPlayer().Camera.position.Z < this.Screen_Mission.ObjectivePos.Z)
                         {
-                            this.myPlayerInfo.GetCurrentPlayer().Camera.position.Z += 4.0f;
-                            this.myPlayerInfo.GetCurrentPlayer().Camera.target.Z += 4.0f;
+                            float step = MathHelper.Min(4.0f, this.Screen_Mission.ObjectivePos.Z - this.myPlayerInfo.GetCurrentPlayer().Camera.position.Z);
+                            this.myPlayerInfo.GetCurrentPlayer().Camera.position.Z += step;
+                            this.myPlayerInfo.GetCurrentPlayer().Camera.target.Z += step;
                         }
 
                         this.myPlayerInfo.GetCurrentPlayer().Camera.UpdateCamera(gameTime);
 
                         // Only the ground plane counts here, because the camera stays at height
-                        // 250 while the objective's height can differ. A step of 4 can overshoot
-                        // and leave up to 4 units on an axis, so the threshold of 5 still catches
+                        // 250 while the objective's height can differ. Each step is at most 4 and
+                        // never passes the objective on an axis, so the threshold of 5 catches
                         // arrival.
                         float Dist = Vector3.Distance(new Vector3(this.myPlayerInfo.GetCurrentPlayer().Camera.position.X, 0, this.myPlayerInfo.GetCurrentPlayer().Camera.position.Z), new Vector3(this.Screen_Mission.ObjectivePos.X, 0, this.Screen_Mission.ObjectivePos.Z));
 
