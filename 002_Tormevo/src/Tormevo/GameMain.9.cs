@@ -364,7 +364,7 @@ namespace Tormevo
 
             //Weapon display
             hudIndex = (int)102; //default                        
-            if (myPlayerInfo.Players[0].GetCurrentUnit().iGetFirepower() < 3)
+            if (myPlayerInfo.Players[0].GetCurrentUnit() == null || myPlayerInfo.Players[0].GetCurrentUnit().iGetFirepower() < 3)
             {
                 hudIndex = (int)(102);
             }
