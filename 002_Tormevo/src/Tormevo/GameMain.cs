@@ -578,8 +578,8 @@ namespace Tormevo
             // GetCurrentUnit returns whatever GetNextUnit selected.
             GetNextUnit(0); //Set Current Issue Fix, Always Grab the 1st Unit.
             myPlayerInfo.Players[0].GetCurrentUnit().SetParticleSystem(bulletParticles); //Add this after GetNextUnit...important!
-            // The particle systems stay hidden from construction until the first single-player
-            // round makes them visible.
+            // The particle systems stay hidden from construction until the first round makes
+            // them visible.
             explosionParticles.Visible = true; smokeParticles.Visible = true; bulletParticles.Visible = true; bulletadvParticles.Visible = true; pulseParticles.Visible = true; HitFXParticles.Visible = true;
         }
         
@@ -671,6 +671,7 @@ namespace Tormevo
             myPlayerInfo.Players[0].GetCurrentUnit().SetParticleSystem(bulletParticles); //Add this after GetNextUnit...important!
             GetNextUnit(1); //Set Current Issue Fix, Always Grab the 1st Unit.! This will update the particle engine pointer to player[1]
             myPlayerInfo.Players[1].GetCurrentUnit().SetParticleSystem(bulletParticles); //Add this after GetNextUnit...important!
+            explosionParticles.Visible = true; smokeParticles.Visible = true; bulletParticles.Visible = true; bulletadvParticles.Visible = true; pulseParticles.Visible = true; HitFXParticles.Visible = true;
         }
 
 #endregion
