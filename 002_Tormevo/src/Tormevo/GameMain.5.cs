@@ -18,23 +18,23 @@ namespace Tormevo
             // last pad is unplugged.
             GamePadConnected = false;
             {
-                var withBlock = GamePad.GetState(PlayerIndex.One);
-                if ((withBlock.IsConnected))
+                var pad = GamePad.GetState(PlayerIndex.One);
+                if ((pad.IsConnected))
                     GamePadConnected = true;
             }
             {
-                var withBlock1 = GamePad.GetState(PlayerIndex.Two);
-                if ((withBlock1.IsConnected))
+                var pad = GamePad.GetState(PlayerIndex.Two);
+                if ((pad.IsConnected))
                     GamePadConnected = true;
             }
             {
-                var withBlock2 = GamePad.GetState(PlayerIndex.Three);
-                if ((withBlock2.IsConnected))
+                var pad = GamePad.GetState(PlayerIndex.Three);
+                if ((pad.IsConnected))
                     GamePadConnected = true;
             }
             {
-                var withBlock3 = GamePad.GetState(PlayerIndex.Four);
-                if ((withBlock3.IsConnected))
+                var pad = GamePad.GetState(PlayerIndex.Four);
+                if ((pad.IsConnected))
                     GamePadConnected = true;
             }
             // CurrentMenu selects the screen whose input is read this frame: 0 title, 1 mission
@@ -48,31 +48,31 @@ namespace Tormevo
 
                 // The last pad in the order One to Four whose A is held becomes primplayer, so if
                 // two pads press A in the same frame, the higher index wins.
-                var withBlock4 = GamePad.GetState(PlayerIndex.One);
+                var padOne = GamePad.GetState(PlayerIndex.One);
                 {
-                    var withBlock5 = withBlock4.Buttons;
-                    if (withBlock5.A == ButtonState.Pressed)
+                    var buttons = padOne.Buttons;
+                    if (buttons.A == ButtonState.Pressed)
                         primplayer = PlayerIndex.One;
                 }
 
-                var withBlock6 = GamePad.GetState(PlayerIndex.Two);
+                var padTwo = GamePad.GetState(PlayerIndex.Two);
                 {
-                    var withBlock7 = withBlock6.Buttons;
-                    if (withBlock7.A == ButtonState.Pressed)
+                    var buttons = padTwo.Buttons;
+                    if (buttons.A == ButtonState.Pressed)
                         primplayer = PlayerIndex.Two;
                 }
 
-                var withBlock8 = GamePad.GetState(PlayerIndex.Three);
+                var padThree = GamePad.GetState(PlayerIndex.Three);
                 {
-                    var withBlock9 = withBlock8.Buttons;
-                    if (withBlock9.A == ButtonState.Pressed)
+                    var buttons = padThree.Buttons;
+                    if (buttons.A == ButtonState.Pressed)
                         primplayer = PlayerIndex.Three;
                 }
 
-                var withBlock10 = GamePad.GetState(PlayerIndex.Four);
+                var padFour = GamePad.GetState(PlayerIndex.Four);
                 {
-                    var withBlock11 = withBlock10.Buttons;
-                    if (withBlock11.A == ButtonState.Pressed)
+                    var buttons = padFour.Buttons;
+                    if (buttons.A == ButtonState.Pressed)
                         primplayer = PlayerIndex.Four;
                 }
                 // Nothing else on the title screen is handled until someone is signed in. The
@@ -106,37 +106,37 @@ namespace Tormevo
                             {
                                 // Each pad with X held opens the store for its own index. If
                                 // several pads hold X at once, each of them makes its own call.
-                                var withBlock20 = GamePad.GetState(PlayerIndex.One);
+                                var marketPadOne = GamePad.GetState(PlayerIndex.One);
                                 {
-                                    var withBlock21 = withBlock20.Buttons;
-                                    if (withBlock21.X == ButtonState.Pressed)
+                                    var buttons = marketPadOne.Buttons;
+                                    if (buttons.X == ButtonState.Pressed)
                                     {
                                         Guide.ShowMarketplace(PlayerIndex.One);
                                     }
                                 }
 
-                                var withBlock22 = GamePad.GetState(PlayerIndex.Two);
+                                var marketPadTwo = GamePad.GetState(PlayerIndex.Two);
                                 {
-                                    var withBlock23 = withBlock22.Buttons;
-                                    if (withBlock23.X == ButtonState.Pressed)
+                                    var buttons = marketPadTwo.Buttons;
+                                    if (buttons.X == ButtonState.Pressed)
                                     {
                                         Guide.ShowMarketplace(PlayerIndex.Two);
                                     }
                                 }
 
-                                var withBlock24 = GamePad.GetState(PlayerIndex.Three);
+                                var marketPadThree = GamePad.GetState(PlayerIndex.Three);
                                 {
-                                    var withBlock25 = withBlock24.Buttons;
-                                    if (withBlock25.X == ButtonState.Pressed)
+                                    var buttons = marketPadThree.Buttons;
+                                    if (buttons.X == ButtonState.Pressed)
                                     {
                                         Guide.ShowMarketplace(PlayerIndex.Three);
                                     }
                                 }
 
-                                var withBlock26 = GamePad.GetState(PlayerIndex.Four);
+                                var marketPadFour = GamePad.GetState(PlayerIndex.Four);
                                 {
-                                    var withBlock27 = withBlock26.Buttons;
-                                    if (withBlock27.X == ButtonState.Pressed)
+                                    var buttons = marketPadFour.Buttons;
+                                    if (buttons.X == ButtonState.Pressed)
                                     {
                                         Guide.ShowMarketplace(PlayerIndex.Four);
                                     }
@@ -327,8 +327,8 @@ namespace Tormevo
                     // which a second player's pad is read.
                     ReconnectController = false;
                     {
-                        var withBlock60 = GamePad.GetState(myPlayerInfo.Players[0].myIndex);
-                        if (!(withBlock60.IsConnected))
+                        var pad = GamePad.GetState(myPlayerInfo.Players[0].myIndex);
+                        if (!(pad.IsConnected))
                         {
                             ReconnectController = true;
                         }
@@ -336,8 +336,8 @@ namespace Tormevo
                     if (GameType == 3)
                     {
                         {
-                            var withBlock61 = GamePad.GetState(myPlayerInfo.Players[1].myIndex);
-                            if (!(withBlock61.IsConnected))
+                            var pad = GamePad.GetState(myPlayerInfo.Players[1].myIndex);
+                            if (!(pad.IsConnected))
                             {
                                 ReconnectController = true;
                             }
@@ -358,11 +358,11 @@ namespace Tormevo
                         MissionComplete = true;
                     }
                     {
-                        var withBlock62 = currentState1.Buttons;
+                        var playerOneButtons = currentState1.Buttons;
                         // Y or X confirms a quit only while a quit request is pending. Without
                         // one, the press just updates its timestamp. On confirm the method
                         // returns, so nothing else is read this frame.
-                        if (withBlock62.Y == ButtonState.Pressed || newState.IsKeyDown(Keys.X))
+                        if (playerOneButtons.Y == ButtonState.Pressed || newState.IsKeyDown(Keys.X))
                         {
                             if (ExitGamePending)
                             {
@@ -379,10 +379,10 @@ namespace Tormevo
                         }
                     }
                     {
-                        var withBlock63 = currentState1.Buttons;
+                        var playerOneButtons = currentState1.Buttons;
                         // Operator precedence matters here: & binds tighter than ||. LeftControl
                         // counts only when no quit is pending, but pad B is accepted either way.
-                        if (withBlock63.B == ButtonState.Pressed || newState.IsKeyDown(Keys.LeftControl) & !ExitGamePending)
+                        if (playerOneButtons.B == ButtonState.Pressed || newState.IsKeyDown(Keys.LeftControl) & !ExitGamePending)
                         {
                             // B first closes an open weapon shop. Only when no shop is open does
                             // it fire the afterburner, and only for aircraft.
@@ -405,10 +405,10 @@ namespace Tormevo
                         if (GameType == 3)
                         {
                             {
-                                var withBlock64 = currentState2.Buttons;
+                                var playerTwoButtons = currentState2.Buttons;
                                 // Player 2's B works like player 1's but has no keyboard
                                 // alternative. It is ignored while a quit is pending.
-                                if (withBlock64.B == ButtonState.Pressed && !ExitGamePending)
+                                if (playerTwoButtons.B == ButtonState.Pressed && !ExitGamePending)
                                 {
                                     if (DrawWeaponPurchase2)
                                     {
@@ -430,10 +430,10 @@ namespace Tormevo
                     }
 
                     {
-                        var withBlock65 = currentState1.Buttons;
+                        var playerOneButtons = currentState1.Buttons;
                         // A or Space cancels a pending quit and then goes on to shoot or buy in
                         // the same press.
-                        if (withBlock65.A == ButtonState.Pressed || newState.IsKeyDown(Keys.Space))
+                        if (playerOneButtons.A == ButtonState.Pressed || newState.IsKeyDown(Keys.Space))
                         {
                             if (ExitGamePending)
                             {
@@ -476,10 +476,10 @@ namespace Tormevo
                         if (GameType == 3)
                         {
                             {
-                                var withBlock67 = currentState2.Buttons;
+                                var playerTwoButtons = currentState2.Buttons;
                                 // Space is also read for player 2, so in game type 3 a single
                                 // Space press acts for both players.
-                                if (withBlock67.A == ButtonState.Pressed || newState.IsKeyDown(Keys.Space))
+                                if (playerTwoButtons.A == ButtonState.Pressed || newState.IsKeyDown(Keys.Space))
                                 {
                                     // note that newstate is keyboard state, cannot do it myInput as that inputs the last frame even if button not pressed
 
@@ -513,10 +513,10 @@ namespace Tormevo
                     }
 
                     {
-                        var withBlock69 = currentState1.Buttons;
+                        var playerOneButtons = currentState1.Buttons;
                         // As with B, & binds tighter than ||: P is ignored while a quit is
                         // pending, but pad X is not. X is accepted at most once per 50 ms.
-                        if (withBlock69.X == ButtonState.Pressed || newState.IsKeyDown(Keys.P) & !ExitGamePending)
+                        if (playerOneButtons.X == ButtonState.Pressed || newState.IsKeyDown(Keys.P) & !ExitGamePending)
                         {
                             if (gameTime.TotalGameTime.TotalMilliseconds > myInputTimers.LastXButton + 50.0)
                             {
@@ -604,8 +604,8 @@ namespace Tormevo
                     if (GameType == 3)
                     {
                         {
-                            var withBlock71 = currentState2.Buttons;
-                            if (withBlock71.X == ButtonState.Pressed)
+                            var playerTwoButtons = currentState2.Buttons;
+                            if (playerTwoButtons.X == ButtonState.Pressed)
                             {
                                 if (gameTime.TotalGameTime.TotalMilliseconds > myInputTimers.LastXButton2 + 50.0)
                                 {
@@ -1110,13 +1110,13 @@ namespace Tormevo
                 // from skipping this screen.
                 if (gameTime.TotalGameTime.TotalMilliseconds > myInputTimers.LastAButton + 2000.0)
                 {
-                    var withBlock89 = GamePad.GetState(myPlayerInfo.Players[0].myIndex);
+                    var pad = GamePad.GetState(myPlayerInfo.Players[0].myIndex);
                     {
-                        var withBlock90 = withBlock89.Buttons;
+                        var buttons = pad.Buttons;
                         // Y or X goes back to the title. A or Space retries the same mission with
                         // 3 lives, through the mission title screen (1). Only player 0's pad is
                         // read.
-                        if (withBlock90.Y == ButtonState.Pressed || newState.IsKeyDown(Keys.X))
+                        if (buttons.Y == ButtonState.Pressed || newState.IsKeyDown(Keys.X))
                         {
                             Screen_GameOver.Reset();
                             GameOver = false;
@@ -1124,7 +1124,7 @@ namespace Tormevo
                             LaunchTitleScreen();
                             CurrentMenu = 0;
                         }
-                        else if (withBlock89.Buttons.A == ButtonState.Pressed || newState.IsKeyDown(Keys.Space))
+                        else if (pad.Buttons.A == ButtonState.Pressed || newState.IsKeyDown(Keys.Space))
                         {
                             Screen_GameOver.Reset();
                             GameOver = false;
@@ -1145,10 +1145,10 @@ namespace Tormevo
                 // The same 2000 ms lockout applies here.
                 if (gameTime.TotalGameTime.TotalMilliseconds > myInputTimers.LastAButton + 2000.0)
                 {
-                    var withBlock91 = GamePad.GetState(myPlayerInfo.Players[0].myIndex);
+                    var pad = GamePad.GetState(myPlayerInfo.Players[0].myIndex);
                     {
-                        var withBlock92 = withBlock91.Buttons;
-                        if (withBlock92.A == ButtonState.Pressed || newState.IsKeyDown(Keys.Space))
+                        var buttons = pad.Buttons;
+                        if (buttons.A == ButtonState.Pressed || newState.IsKeyDown(Keys.Space))
                         {
                             // if buy screen isnt shown, and not full version, show it
                             if (!bShowBuyScreen && Guide.IsTrialMode)
@@ -1184,10 +1184,10 @@ namespace Tormevo
 
                 if (gameTime.TotalGameTime.TotalMilliseconds > myInputTimers.LastXButton + 2000.0)
                 {
-                    var withBlock93 = GamePad.GetState(myPlayerInfo.Players[0].myIndex);
+                    var pad = GamePad.GetState(myPlayerInfo.Players[0].myIndex);
                     // X opens the store only while the buy screen is showing in trial mode. It
                     // opens for primplayer, the pad that last pressed A on the title.
-                    if (withBlock93.Buttons.X == ButtonState.Pressed && bShowBuyScreen && Guide.IsTrialMode)
+                    if (pad.Buttons.X == ButtonState.Pressed && bShowBuyScreen && Guide.IsTrialMode)
                     {
                         Guide.ShowMarketplace(primplayer);
                         myInputTimers.LastXButton = gameTime.TotalGameTime.TotalMilliseconds;
@@ -1474,10 +1474,10 @@ namespace Tormevo
 
                 {
                     // Only player 0's pad and the keyboard control mission selection.
-                    var withBlock142 = GamePad.GetState(myPlayerInfo.Players[0].myIndex);
+                    var selectPad = GamePad.GetState(myPlayerInfo.Players[0].myIndex);
                     {
-                        var withBlock143 = withBlock142.Buttons;
-                        if (withBlock143.A == ButtonState.Pressed || newState.IsKeyDown(Keys.Space))
+                        var buttons = selectPad.Buttons;
+                        if (buttons.A == ButtonState.Pressed || newState.IsKeyDown(Keys.Space))
                         {
                             if (gameTime.TotalGameTime.TotalMilliseconds > myInputTimers.LastAButton + 250.0)
                             {
@@ -1488,10 +1488,10 @@ namespace Tormevo
                         }
                     }
 
-                    var withBlock144 = GamePad.GetState(myPlayerInfo.Players[0].myIndex);
+                    var backPad = GamePad.GetState(myPlayerInfo.Players[0].myIndex);
                     {
-                        var withBlock145 = withBlock144.Buttons;
-                        if (withBlock145.B == ButtonState.Pressed || newState.IsKeyDown(Keys.Escape))
+                        var buttons = backPad.Buttons;
+                        if (buttons.B == ButtonState.Pressed || newState.IsKeyDown(Keys.Escape))
                         {
                             if (gameTime.TotalGameTime.TotalMilliseconds > myInputTimers.LastBButton + 250.0)
                             {
