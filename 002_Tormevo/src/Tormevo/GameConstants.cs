@@ -66,8 +66,7 @@ namespace Tormevo
     public partial class GameMain
     {
         /// <summary>
-        /// ModelManager slots drawn by the mission complete screen, as the briefing screen draws
-        /// them.
+        /// ModelManager slots drawn by the mission briefing, help and mission complete screens.
         /// </summary>
         static class MODEL
         {
@@ -77,7 +76,7 @@ namespace Tormevo
         }
 
         /// <summary>
-        /// TextureManager slots of the mission complete screen.
+        /// TextureManager slots of the mission briefing, help and mission complete screens.
         /// </summary>
         static class TEXTURE
         {

@@ -44,7 +44,7 @@ namespace Tormevo
                 // During the transition the title model rises by 2 units per TransitionOutCount
                 // step, starting from the same Y of 25 used while idle, so there is no jump at the
                 // switch.
-                ModelMan.DrawModel2(142, new Vector3(0, 25 + Screen_Difficulty.TransitionOutCount * 2, 0), new Vector3(0, 0, 0), new Vector3(1, 1, 1), myCamera.aspectRatio, myCamera, graphics, 1.0f);
+                ModelMan.DrawModel2((int)ModelManager.MODEL.PLAYERSPLASH, new Vector3(0, 25 + Screen_Difficulty.TransitionOutCount * 2, 0), new Vector3(0, 0, 0), new Vector3(1, 1, 1), myCamera.aspectRatio, myCamera, graphics, 1.0f);
 
                 //As we transition out - fade the descriptive boxes
                 if (Screen_Difficulty.Color_DescBox.A >= 5)
@@ -57,7 +57,7 @@ namespace Tormevo
             }
             else
             {
-                ModelMan.DrawModel2(142, new Vector3(0, 25, 0), new Vector3(0, 0, 0), new Vector3(1, 1, 1), myCamera.aspectRatio, myCamera, graphics, 1.0f);
+                ModelMan.DrawModel2((int)ModelManager.MODEL.PLAYERSPLASH, new Vector3(0, 25, 0), new Vector3(0, 0, 0), new Vector3(1, 1, 1), myCamera.aspectRatio, myCamera, graphics, 1.0f);
             }
 
             SpriteMan.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.SaveState);
@@ -179,7 +179,7 @@ namespace Tormevo
             graphics.GraphicsDevice.RenderState.SourceBlend = Blend.SourceAlpha;
             graphics.GraphicsDevice.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
 
-            ModelMan.DrawModel2(141, new Vector3(0, -5, 0), new Vector3(Screen_Help.boxrot, 0, 0), new Vector3(Screen_Help.boxscale, Screen_Help.boxscale, Screen_Help.boxscale), myCamera.aspectRatio, myCamera, graphics, 0.65f);
+            ModelMan.DrawModel2(MODEL.BOX1, new Vector3(0, -5, 0), new Vector3(Screen_Help.boxrot, 0, 0), new Vector3(Screen_Help.boxscale, Screen_Help.boxscale, Screen_Help.boxscale), myCamera.aspectRatio, myCamera, graphics, 0.65f);
 
             // Help pages 0 to 3 map to textures 89 to 92; any page number above 3 shows texture
             // 111 instead.
@@ -198,7 +198,7 @@ namespace Tormevo
 
             SpriteMan.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.SaveState); 
             // The prompt sprite is anchored to the bottom edge, 64 pixels in from the right.
-            SpriteMan.DrawSprite(17, TextureMan, graphics.GraphicsDevice.Viewport.Width - TextureMan.myTextures[17].Width - 64, graphics.GraphicsDevice.Viewport.Height - TextureMan.myTextures[17].Height);
+            SpriteMan.DrawSprite(TEXTURE.CLICK_TO_SKIP, TextureMan, graphics.GraphicsDevice.Viewport.Width - TextureMan.myTextures[TEXTURE.CLICK_TO_SKIP].Width - 64, graphics.GraphicsDevice.Viewport.Height - TextureMan.myTextures[TEXTURE.CLICK_TO_SKIP].Height);
             SpriteMan.spriteBatch.End();
 
             base.Draw(gameTime);
@@ -226,7 +226,7 @@ namespace Tormevo
             graphics.GraphicsDevice.RenderState.SourceBlend = Blend.SourceAlpha;
             graphics.GraphicsDevice.RenderState.DestinationBlend = Blend.InverseSourceAlpha;
 
-            ModelMan.DrawModel2(141, new Vector3(0, -5, 0), new Vector3(Screen_Mission.boxrot, 0, 0), new Vector3(Screen_Mission.boxscale, Screen_Mission.boxscale, Screen_Mission.boxscale), myCamera.aspectRatio, myCamera, graphics, 0.65f);
+            ModelMan.DrawModel2(MODEL.BOX1, new Vector3(0, -5, 0), new Vector3(Screen_Mission.boxrot, 0, 0), new Vector3(Screen_Mission.boxscale, Screen_Mission.boxscale, Screen_Mission.boxscale), myCamera.aspectRatio, myCamera, graphics, 0.65f);
 
             #region Mission Texture Display
             // The briefing texture depends on game type plus the first player's mission number;
@@ -247,23 +247,23 @@ namespace Tormevo
             graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
             #endregion Mission Texture Display
 
-            ModelMan.DrawModel2(140, Screen_Mission.MissionBriefingTitlePos, new Vector3(0, 0, 0), new Vector3(0.8f, 0.8f, 0.8f), myCamera.aspectRatio, myCamera, graphics, 1.0f);
+            ModelMan.DrawModel2(MODEL.MISSION_BRIEFING, Screen_Mission.MissionBriefingTitlePos, new Vector3(0, 0, 0), new Vector3(0.8f, 0.8f, 0.8f), myCamera.aspectRatio, myCamera, graphics, 1.0f);
 
             #region Mission Briefing
             // The three jets fly in a V: the lead at JetPosition and two wingmen 15 units to each
             // side and 10 units lower.
             if (Screen_Mission.MissionBriefingAnimated)
             {
-               ModelMan.DrawModel2(85, Screen_Mission.JetPosition, new Vector3(0, -90, 0), new Vector3(1, 1, 1), myCamera.aspectRatio, myCamera, graphics, 1.0f);
+               ModelMan.DrawModel2(MODEL.OBJECTIVE_LOCATE, Screen_Mission.JetPosition, new Vector3(0, -90, 0), new Vector3(1, 1, 1), myCamera.aspectRatio, myCamera, graphics, 1.0f);
 
-               ModelMan.DrawModel2(85, new Vector3(Screen_Mission.JetPosition.X - 15, Screen_Mission.JetPosition.Y - 10, Screen_Mission.JetPosition.Z), new Vector3(0, -90, 0), new Vector3(1, 1, 1), myCamera.aspectRatio, myCamera, graphics, 1.0f);
+               ModelMan.DrawModel2(MODEL.OBJECTIVE_LOCATE, new Vector3(Screen_Mission.JetPosition.X - 15, Screen_Mission.JetPosition.Y - 10, Screen_Mission.JetPosition.Z), new Vector3(0, -90, 0), new Vector3(1, 1, 1), myCamera.aspectRatio, myCamera, graphics, 1.0f);
                
-               ModelMan.DrawModel2(85, new Vector3(Screen_Mission.JetPosition.X + 15, Screen_Mission.JetPosition.Y - 10, Screen_Mission.JetPosition.Z), new Vector3(0, -90, 0), new Vector3(1, 1, 1), myCamera.aspectRatio, myCamera, graphics, 1.0f);
+               ModelMan.DrawModel2(MODEL.OBJECTIVE_LOCATE, new Vector3(Screen_Mission.JetPosition.X + 15, Screen_Mission.JetPosition.Y - 10, Screen_Mission.JetPosition.Z), new Vector3(0, -90, 0), new Vector3(1, 1, 1), myCamera.aspectRatio, myCamera, graphics, 1.0f);
             }
             #endregion Mission Briefing
 
             SpriteMan.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.SaveState); 
-            SpriteMan.DrawSprite(17, TextureMan, graphics.GraphicsDevice.Viewport.Width - TextureMan.myTextures[17].Width - 64, graphics.GraphicsDevice.Viewport.Height - TextureMan.myTextures[17].Height);
+            SpriteMan.DrawSprite(TEXTURE.CLICK_TO_SKIP, TextureMan, graphics.GraphicsDevice.Viewport.Width - TextureMan.myTextures[TEXTURE.CLICK_TO_SKIP].Width - 64, graphics.GraphicsDevice.Viewport.Height - TextureMan.myTextures[TEXTURE.CLICK_TO_SKIP].Height);
             SpriteMan.spriteBatch.End();
             base.Draw(gameTime);
         }

@@ -110,7 +110,7 @@ namespace Tormevo {
 
 
               // Draw our "Click to skip" sprite.
-              SpriteMan.DrawSprite(TEXTURE.CLICK_TO_SKIP, TextureMan, graphics.GraphicsDevice.Viewport.Width - TextureMan.myTextures[(int)TEXTURE.CLICK_TO_SKIP].Width - 64, graphics.GraphicsDevice.Viewport.Height - TextureMan.myTextures[(int)TEXTURE.CLICK_TO_SKIP].Height);
+              SpriteMan.DrawSprite(TEXTURE.CLICK_TO_SKIP, TextureMan, graphics.GraphicsDevice.Viewport.Width - TextureMan.myTextures[TEXTURE.CLICK_TO_SKIP].Width - 64, graphics.GraphicsDevice.Viewport.Height - TextureMan.myTextures[TEXTURE.CLICK_TO_SKIP].Height);
 
                 //================================================
                 // STOP DRAWING SPRITES
