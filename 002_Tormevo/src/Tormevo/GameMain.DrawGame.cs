@@ -363,34 +363,34 @@ namespace Tormevo
             int hudIndex, hudY;
 
             //Weapon display
-            hudIndex = (int)102; //default                        
+            hudIndex = 102; //default                        
             if (myPlayerInfo.Players[0].GetCurrentUnit() == null || myPlayerInfo.Players[0].GetCurrentUnit().iGetFirepower() < 3)
             {
-                hudIndex = (int)(102);
+                hudIndex = 102;
             }
             else if (myPlayerInfo.Players[0].GetCurrentUnit().iGetFirepower() < 9)
             {
-                hudIndex = (int)(103);
+                hudIndex = 103;
             }
             else if (myPlayerInfo.Players[0].GetCurrentUnit().iGetFirepower() < 16)
             {
-                hudIndex = (int)(104);
+                hudIndex = 104;
             }
             else if (myPlayerInfo.Players[0].GetCurrentUnit().iGetFirepower() < 24)
             {
-                hudIndex = (int)(105);
+                hudIndex = 105;
             }
             else if (myPlayerInfo.Players[0].GetCurrentUnit().iGetFirepower() < 32)
             {
-                hudIndex = (int)(106);
+                hudIndex = 106;
             }
             else if (myPlayerInfo.Players[0].GetCurrentUnit().iGetFirepower() < 48)
             {
-                hudIndex = (int)(107);
+                hudIndex = 107;
             }
             else if (myPlayerInfo.Players[0].GetCurrentUnit().iGetFirepower() < 64)
             {
-                hudIndex = (int)(108);
+                hudIndex = 108;
             }
 
             // The weapon level sprite sits 20 pixels above the HUD frame.

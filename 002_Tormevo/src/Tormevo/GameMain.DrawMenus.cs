@@ -530,7 +530,7 @@ namespace Tormevo
 
                 // Description texture 11 + ActiveSelection matches the highlighted entry. It is
                 // centred horizontally and drawn at its native size.
-                SpriteMan.DrawSprite(    (int)11 + (int)Screen_Title.ActiveSelection, 
+                SpriteMan.DrawSprite(    11 + Screen_Title.ActiveSelection, 
                     new Rectangle(    (graphics.GraphicsDevice.Viewport.Width - 
                                     TextureMan.myTextures[(int)( 11 + Screen_Title.ActiveSelection )].Width) / 
                                     2,
@@ -807,7 +807,7 @@ namespace Tormevo
                               // position are taken from texture 11 + Screen_Title.ActiveSelection.
                               if (!Guide.IsTrialMode)
                 {
-                SpriteMan.DrawSprite(    (int)45 + (int)Screen_GameType.ActiveSelection, 
+                SpriteMan.DrawSprite(    45 + Screen_GameType.ActiveSelection, 
                     new Rectangle(    (graphics.GraphicsDevice.Viewport.Width - 
                                     TextureMan.myTextures[(int)( 11 + Screen_Title.ActiveSelection )].Width) / 
                                     2,
@@ -817,7 +817,7 @@ namespace Tormevo
                     TextureMan, Screen_GameType.Color_DescText , 0.0f );
                 }else
                 {
-                    SpriteMan.DrawSprite(    (int)119 + (int)Screen_GameType.ActiveSelection, 
+                    SpriteMan.DrawSprite(    119 + Screen_GameType.ActiveSelection, 
                     new Rectangle(    (graphics.GraphicsDevice.Viewport.Width - 
                                     TextureMan.myTextures[(int)( 11 + Screen_Title.ActiveSelection )].Width) / 
                                     2,
