@@ -769,48 +769,47 @@ namespace Tormevo
 
                             myInputTimers.LastRightThumb = gameTime.TotalGameTime.TotalMilliseconds;
                         }
-                        // Player 2 is aimed only inside player 1's right-stick check, so player 2
-                        // cannot aim while player 1's right stick rests at exactly zero.
-                        if (GameType == 3)
+                    }
+
+                    if (GameType == 3)
+                    {
+                        if ((currentState2.ThumbSticks.Right.X != 0) || (currentState2.ThumbSticks.Right.Y != 0))
                         {
-                            if ((currentState2.ThumbSticks.Right.X != 0) || (currentState2.ThumbSticks.Right.Y != 0))
+                            Vector2 Location1_2, Location2_2;
+
+                            Location1_2 = new Vector2(0, 0);
+                            Location2_2 = new Vector2(0, 0);
+                            if (myPlayerInfo.Players[1].GetCurrentUnit() != null && !myPlayerInfo.Players[1].GetCurrentUnit().IsAircraft())
                             {
-                                Vector2 Location1_2, Location2_2;
+                                Location2_2.X += currentState2.ThumbSticks.Right.X;
+                                Location2_2.Y += currentState2.ThumbSticks.Right.Y;
+                                TargetAngle = (float)(180 + 180 * (Math.Atan2(Location1_2.Y - Location2_2.Y, Location1_2.X - Location2_2.X) / Math.PI));
+                                if ((TargetAngle == 360))
+                                    TargetAngle = 0;
+                                if ((TargetAngle > 360))
+                                    TargetAngle -= 360;
+                                myPlayerInfo.Players[1].GetCurrentUnit().SetTurretRot1(new Vector3(0, TargetAngle, 0));
 
                                 Location1_2 = new Vector2(0, 0);
                                 Location2_2 = new Vector2(0, 0);
-                                if (myPlayerInfo.Players[1].GetCurrentUnit() != null && !myPlayerInfo.Players[1].GetCurrentUnit().IsAircraft())
+                                Location2_2.X += currentState2.ThumbSticks.Right.X;
+                                Location2_2.Y -= currentState2.ThumbSticks.Right.Y;
+                                TargetAngle = (float)(180 + 180 * (Math.Atan2(Location1_2.Y - Location2_2.Y, Location1_2.X - Location2_2.X) / Math.PI));
+                                if ((TargetAngle == 360))
+                                    TargetAngle = 0;
+                                if ((TargetAngle > 360))
+                                    TargetAngle -= 360;
+                                if ((Math.Abs(currentState2.ThumbSticks.Right.X) > 0.1f) | (Math.Abs(currentState2.ThumbSticks.Right.Y) > 0.1f))
                                 {
-                                    Location2_2.X += currentState2.ThumbSticks.Right.X;
-                                    Location2_2.Y += currentState2.ThumbSticks.Right.Y;
-                                    TargetAngle = (float)(180 + 180 * (Math.Atan2(Location1_2.Y - Location2_2.Y, Location1_2.X - Location2_2.X) / Math.PI));
-                                    if ((TargetAngle == 360))
-                                        TargetAngle = 0;
-                                    if ((TargetAngle > 360))
-                                        TargetAngle -= 360;
-                                    myPlayerInfo.Players[1].GetCurrentUnit().SetTurretRot1(new Vector3(0, TargetAngle, 0));
-
-                                    Location1_2 = new Vector2(0, 0);
-                                    Location2_2 = new Vector2(0, 0);
-                                    Location2_2.X += currentState2.ThumbSticks.Right.X;
-                                    Location2_2.Y -= currentState2.ThumbSticks.Right.Y;
-                                    TargetAngle = (float)(180 + 180 * (Math.Atan2(Location1_2.Y - Location2_2.Y, Location1_2.X - Location2_2.X) / Math.PI));
-                                    if ((TargetAngle == 360))
-                                        TargetAngle = 0;
-                                    if ((TargetAngle > 360))
-                                        TargetAngle -= 360;
-                                    if ((Math.Abs(currentState2.ThumbSticks.Right.X) > 0.1f) | (Math.Abs(currentState2.ThumbSticks.Right.Y) > 0.1f))
+                                    if (myPlayerInfo.Players[1].GetCurrentUnit().CanShootNow(gameTime, true))
                                     {
-                                        if (myPlayerInfo.Players[1].GetCurrentUnit().CanShootNow(gameTime, true))
-                                        {
-                                            myPlayerInfo.Players[1].GetCurrentUnit().Shoot(new Vector3(0, TargetAngle, 0));
-                                        }
+                                        myPlayerInfo.Players[1].GetCurrentUnit().Shoot(new Vector3(0, TargetAngle, 0));
                                     }
-
-                                    // Both players write the same LastRightThumb and LastLeftThumb
-                                    // timestamps.
-                                    myInputTimers.LastRightThumb = gameTime.TotalGameTime.TotalMilliseconds;
                                 }
+
+                                // Both players write the same LastRightThumb and LastLeftThumb
+                                // timestamps.
+                                myInputTimers.LastRightThumb = gameTime.TotalGameTime.TotalMilliseconds;
                             }
                         }
                     }
