@@ -1342,21 +1342,21 @@ namespace Tormevo
                     iNextAvailShip = GetAvailableCraftID();
                     Ranval = random.Next(0, 100);
                     // An even aircraft count with a roll below 50 uses AirPatrol1, and an even
-                    // count with 50 or above uses AirPatrol2. Both start at (193,21,1204) with
-                    // owner Players[0]. On an odd count, 50 or above uses AirPatrol3 and below 50
-                    // uses AirPatrol4, both starting at (1347,21,345) with owner Players[1].
+                    // count with 50 or above uses AirPatrol2. Both start at (193,21,1204). On an
+                    // odd count, 50 or above uses AirPatrol3 and below 50 uses AirPatrol4, both
+                    // starting at (1347,21,345). Every aircraft is owned by Players[1].
                     if (AircraftCount % 2 == 0 && Ranval < 50)
                     {
                         if (iNextAvailShip == -1)
                         {
-                            PlayerShips.Add(new CraftClass(6, ModelMan, graphics, content, this.TextureMan, this.soundBank, new Vector3(193, 21f, 1204), myPlayerInfo.Players[0], myTerrain, gameTime));
+                            PlayerShips.Add(new CraftClass(6, ModelMan, graphics, content, this.TextureMan, this.soundBank, new Vector3(193, 21f, 1204), myPlayerInfo.Players[1], myTerrain, gameTime));
                             PlayerShips[PlayerShips.Count - 1].SetWaypointCollection(WaypointManager.GetCollection("AirPatrol1"));
                             PlayerShips[PlayerShips.Count - 1].Landed = true;
                             PlayerShips[PlayerShips.Count - 1].TryToTakeOff();
                         }
                         else
                         {
-                            PlayerShips[iNextAvailShip].Initialize(6, ModelMan, graphics, content, this.TextureMan, this.soundBank, new Vector3(193, 21f, 1204), myPlayerInfo.Players[0], myTerrain, gameTime);
+                            PlayerShips[iNextAvailShip].Initialize(6, ModelMan, graphics, content, this.TextureMan, this.soundBank, new Vector3(193, 21f, 1204), myPlayerInfo.Players[1], myTerrain, gameTime);
                             PlayerShips[iNextAvailShip].SetWaypointCollection(WaypointManager.GetCollection("AirPatrol1"));
                             PlayerShips[iNextAvailShip].Landed = true;
                             PlayerShips[iNextAvailShip].TryToTakeOff();
@@ -1366,14 +1366,14 @@ namespace Tormevo
                     {
                         if (iNextAvailShip == -1)
                         {
-                            PlayerShips.Add(new CraftClass(6, ModelMan, graphics, content, this.TextureMan, this.soundBank, new Vector3(193, 21f, 1204), myPlayerInfo.Players[0], myTerrain, gameTime));
+                            PlayerShips.Add(new CraftClass(6, ModelMan, graphics, content, this.TextureMan, this.soundBank, new Vector3(193, 21f, 1204), myPlayerInfo.Players[1], myTerrain, gameTime));
                             PlayerShips[PlayerShips.Count - 1].SetWaypointCollection(WaypointManager.GetCollection("AirPatrol2"));
                             PlayerShips[PlayerShips.Count - 1].Landed = true;
                             PlayerShips[PlayerShips.Count - 1].TryToTakeOff();
                         }
                         else
                         {
-                            PlayerShips[iNextAvailShip].Initialize(6, ModelMan, graphics, content, this.TextureMan, this.soundBank, new Vector3(193, 21f, 1204), myPlayerInfo.Players[0], myTerrain, gameTime);
+                            PlayerShips[iNextAvailShip].Initialize(6, ModelMan, graphics, content, this.TextureMan, this.soundBank, new Vector3(193, 21f, 1204), myPlayerInfo.Players[1], myTerrain, gameTime);
                             PlayerShips[iNextAvailShip].SetWaypointCollection(WaypointManager.GetCollection("AirPatrol2"));
                             PlayerShips[iNextAvailShip].Landed = true;
                             PlayerShips[iNextAvailShip].TryToTakeOff();
